@@ -1,0 +1,33 @@
+using System.Web;
+using System.Web.UI;
+using System.Data;
+using System.Data.SqlClient;
+namespace EmployeeCheckIn
+{
+    public class Selectdata
+    {
+        public DataTable SelectAll(string i)
+        {
+            string sql = "select * from employee where emp_code = @emp_code ";
+            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+            da.SelectCommand.Parameters.AddWithValue("@emp_code", (object)i ?? string.Empty);
+            DataSet ds = new DataSet();
+
+            da.Fill(ds);
+            return ds.Tables[0];
+        }
+        public DataTable SelectAdminData(int i)
+        {
+            string sql = "select * from tbl_log_in where admin_id=" + i + "  ";
+            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlDataAdapter da = new SqlDataAdapter(sql, conn);
+            DataSet ds = new DataSet();
+
+            da.Fill(ds);
+            return ds.Tables[0];
+        }
+
+
+    }
+}
