@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Globalization;
 
 namespace EmployeeCheckIn
@@ -116,8 +117,7 @@ namespace EmployeeCheckIn
                            values (@EMP_ID,@CHECK_IN,@LATE_TIME)";
 
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-               @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;
@@ -142,8 +142,7 @@ namespace EmployeeCheckIn
         {
             string sql = @"SELECT TIME_OF_START from TBL_TIMEOFDAY ";
 
-            SqlConnection myConnection = new SqlConnection(
-                @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(sql, myConnection);
             System.Data.DataSet dsCustomers = new System.Data.DataSet();
@@ -159,8 +158,7 @@ namespace EmployeeCheckIn
                              where EMP_ID=(@EMP_ID) and CHECK_IN=(@CHECK_IN)";
 
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-                @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;

@@ -7,6 +7,7 @@ using System.Text;
 using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 
 
 namespace EmployeeCheckIn
@@ -45,7 +46,7 @@ namespace EmployeeCheckIn
             string countfid = @"SELECT ISNULL (MAX(ADMIN_ID),0)
                                 from TBL_LOG_IN";
             SqlCommand myCommand = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             myCommand.Connection = myConnection;
             myCommand.CommandType = CommandType.Text;
             myCommand.CommandText = countfid;
@@ -84,7 +85,7 @@ namespace EmployeeCheckIn
                           ,[ADMIN_DATE_EDIT])                           
                            values (@admin_id,@user_name,@user_password,@admin_name,@admin_lastname,@admin_phone,@admin_title,@admin_status_id,GETDATE())";
             SqlCommand myCommand = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             myCommand.Connection = myConnection;
             myCommand.CommandType = CommandType.Text;
             myCommand.CommandText = sql;
@@ -133,7 +134,7 @@ namespace EmployeeCheckIn
             DataTable dtt = new DataTable();
             //นำ U ไปเก้ รหัสใน database
             string sql = "select * from TBL_LOG_IN Where user_name like @user_name; ";
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             da.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);
             DataSet ds = new DataSet();

@@ -15,7 +15,7 @@ namespace EmployeeCheckIn
         string UserDB;
         string PassDB;
 
-        protected void Page_Load(object sender, EventArgs e)
+        protected void AdminLogin_Load(object sender, EventArgs e)
         {
 
             if (!IsPostBack)

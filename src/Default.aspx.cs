@@ -22,6 +22,10 @@ namespace EmployeeCheckIn
             {
                 Panel1.Visible = false;
             }
+            DataTable tod = new SerchDB().timeofdate();
+            HidMinute.Value = tod.Rows[0]["TIME_OF_LATE"].ToString();
+            HidTIME_OF_WORK.Value = tod.Rows[0]["TIME_OF_START"].ToString();
+            AdminLogin_Load(sender, e);
         }
         protected void TextBox1_TextChanged(object sender, EventArgs e)
         {

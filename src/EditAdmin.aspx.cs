@@ -5,6 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Text;
 
 namespace EmployeeCheckIn
@@ -79,7 +80,7 @@ namespace EmployeeCheckIn
             lbWrnOldpass.Visible = false;
             Label1.Visible = false;
             lbWarnlsn.Visible = false;
-
+            lbWarnHaveUser.Visible = false;
         }
       
         public void UpdatePass(Log_inEntity enLog, string old_user) //update password
@@ -88,7 +89,7 @@ namespace EmployeeCheckIn
                                SET USER_PASSWORD =@user_password
                                WHERE USER_NAME = @old_user";
             SqlCommand cmdsql = new SqlCommand();
-            SqlConnection con = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection con = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             cmdsql.Connection = con;
             cmdsql.CommandType = CommandType.Text;
             cmdsql.CommandText = queryUpdate;
@@ -215,7 +216,7 @@ namespace EmployeeCheckIn
                                 
                                WHERE ADMIN_ID = " + id ;
             SqlCommand cmdsql = new SqlCommand();
-            SqlConnection con = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection con = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             cmdsql.Connection = con;
             cmdsql.CommandType = CommandType.Text;
             cmdsql.CommandText = queryUpdate;
@@ -266,7 +267,7 @@ namespace EmployeeCheckIn
             DataTable dt = new DataTable();
             string select = "select * from TBL_LOG_IN Where user_name like @user_name; ";
             
-            SqlConnection con = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection con = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da1 = new SqlDataAdapter(select, con);
             da1.SelectCommand.Parameters.AddWithValue("@user_name", U ?? "");
             DataSet ds = new DataSet();

@@ -47,7 +47,7 @@ namespace EmployeeCheckIn
                 int latetime = et.ReLateTime(NewCHECKIN, TIMESTART);//เวลาสาย
                 iD.UpdateTime(Convert.ToInt32(HiddenField1.Value), NewCHECKIN, CHECKOUT, latetime, OldCheckin); //updateลงฐานข้อมูล
                 Session["editReload"] = "1";
-                Response.Write("<script>alert('แก้ใขข้อมูลเรียบร้อยแล้ว');window.close(); if (window.opener && !window.opener.closed) { window.opener.location.reload();} </script>");
+                Response.Write("<script>alert('แก้ใขข้อมูลเรียบร้อยแล้ว');window.close(); if (window.opener && !window.opener.closed) { window.opener.location.href = 'WebForm3.aspx';} </script>");
             }
             else
             {

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Web;
 using System.Data;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.OleDb;
@@ -194,6 +195,18 @@ namespace EmployeeCheckIn
             aSplit = av.Split(';');
             return aSplit[6];
         }
+        public string cutrfid(string s)
+        {
+
+            String av = s;
+            String[] aSplit = new String[] { };
+            aSplit = av.Split(';');
+            return aSplit[0].Trim();
+        }
+        public byte[] Encrypt(string s)
+        {
+            return System.Security.Cryptography.MD5.Create().ComputeHash(System.Text.Encoding.Default.GetBytes(s));
+        }
         public DateTime dtm(string indate, string intime)
         {
             String[] dmy, hms;
@@ -240,7 +253,7 @@ namespace EmployeeCheckIn
 
             DataTable table = new DataTable();
             string source = "select * from TBL_LOG_IN Where user_name = @user_name and USER_PASSWORD = @user_password; ";
-            SqlConnection source2 = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection source2 = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter adapter = new SqlDataAdapter(source, source2);
             adapter.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);
             adapter.SelectCommand.Parameters.AddWithValue("@user_password", (object)p ?? string.Empty);

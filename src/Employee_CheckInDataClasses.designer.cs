@@ -6,6 +6,32 @@ namespace EmployeeCheckIn {
 	using System.ComponentModel;
 	using System;
 
+	[global::System.Data.Linq.Mapping.DatabaseAttribute(Name="DB_CHECK_EMPLOYEE")]
+	public partial class Employee_CheckInDataClassesDataContext : System.Data.Linq.DataContext {
+		
+		private static System.Data.Linq.Mapping.MappingSource mappingSource = new AttributeMappingSource();
+		
+		public Employee_CheckInDataClassesDataContext() : 
+				base(global::System.Configuration.ConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString"].ConnectionString, mappingSource) {
+		}
+		
+		public Employee_CheckInDataClassesDataContext(string connection) : 
+				base(connection, mappingSource) {
+		}
+		
+		public System.Data.Linq.Table<EMPLOYEE> EMPLOYEEs {
+			get {
+				return this.GetTable<EMPLOYEE>();
+			}
+		}
+		
+		public System.Data.Linq.Table<TBL_POSITION> TBL_POSITIONs {
+			get {
+				return this.GetTable<TBL_POSITION>();
+			}
+		}
+	}
+
 	[global::System.Data.Linq.Mapping.TableAttribute(Name="dbo.EMPLOYEE")]
 	public partial class EMPLOYEE : INotifyPropertyChanging, INotifyPropertyChanged {
 		

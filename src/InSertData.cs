@@ -1,6 +1,7 @@
 using System;
 using System.Web;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Globalization;
 using System.Data;
 using System.Web.Security;
@@ -41,8 +42,7 @@ namespace EmployeeCheckIn
                                    ,@emp_start_date,@emp_birth_date,@emp_id_card,@emp_address,@emp_province_id,@emp_post_code,@emp_phone,@emp_status_id,@emp_pic)";
 
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-               @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;
             command.CommandText = mySql;
@@ -84,8 +84,7 @@ namespace EmployeeCheckIn
 							                            ,[DAY_OF_EDIT]=@indate";
 
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-                @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;
             command.CommandText = mysql;
@@ -120,8 +119,7 @@ namespace EmployeeCheckIn
 
             
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-                @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;
@@ -156,8 +154,7 @@ namespace EmployeeCheckIn
                                     where EMP_ID in (@EMP_ID) and CHECK_IN in (@LINE_CHECK_IN)";
 
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-                @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;
@@ -188,8 +185,7 @@ namespace EmployeeCheckIn
                                where check_in =@CHECK_IN and EMP_ID = (@EMP_ID)";
 
             SqlCommand command = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection(
-                @"Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             command.Connection = myConnection;
             command.CommandType = System.Data.CommandType.Text;

@@ -4,6 +4,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Data;
 
 namespace EmployeeCheckIn
@@ -47,7 +48,7 @@ namespace EmployeeCheckIn
         public DataTable SelectAdminDataa(int i)
         {
             string select = "select * from tbl_log_in where admin_id=" + i + "  ";
-            SqlConnection con = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection con = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da1 = new SqlDataAdapter(select, con);
             DataSet ds = new DataSet();
             da1.Fill(ds);

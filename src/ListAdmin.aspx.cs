@@ -10,6 +10,7 @@ using System.Drawing;
 using System.Web.UI.WebControls.WebParts;
 using System.Text;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Globalization;
@@ -66,7 +67,7 @@ namespace EmployeeCheckIn
 
 
 
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
             DataSet ds = new DataSet();
             myCommand.Fill(ds);
@@ -139,7 +140,7 @@ namespace EmployeeCheckIn
 
 
 
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
             myCommand.SelectCommand.Parameters.AddWithValue("@n", n + "%");
             myCommand.SelectCommand.Parameters.AddWithValue("@tsd", tsd);
@@ -167,7 +168,7 @@ namespace EmployeeCheckIn
 
 
             //ต่อเคชัน 
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
             myCommand.SelectCommand.Parameters.AddWithValue("@n", n + "%");
             DataSet ds = new DataSet();
@@ -191,7 +192,7 @@ namespace EmployeeCheckIn
 
 
 
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
             myCommand.SelectCommand.Parameters.AddWithValue("@tsd", tsd);
             myCommand.SelectCommand.Parameters.AddWithValue("@ted", ted);
@@ -291,7 +292,7 @@ namespace EmployeeCheckIn
         {
 
             string sqlStatement = "DELETE FROM tbl_log_in WHERE admin_id = @i ";
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=YOUR_PASSWORD;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlCommand myCommand = new SqlCommand();
             myCommand.CommandText = sqlStatement;
 

@@ -2,6 +2,7 @@ using System;
 using System.Data.OleDb;
 using System.Data;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Text;
 
 namespace EmployeeCheckIn
@@ -84,7 +85,7 @@ namespace EmployeeCheckIn
         public DataTable SelectAdminDataa(int i)
         {
             string sql = "select * from tbl_log_in where admin_id=" + i + "  ";
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             DataSet ds = new DataSet();
             da.Fill(ds);

@@ -7,6 +7,7 @@ using System.Data;
 using System.Data.Linq;
 using System.Text;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.IO;
 
 namespace EmployeeCheckIn
@@ -187,7 +188,7 @@ namespace EmployeeCheckIn
             SqlCommand cmd = new SqlCommand();
 
             //create connection object
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             //assign the connection to the SqlCommand object
             cmd.Connection = conn;
@@ -239,7 +240,7 @@ namespace EmployeeCheckIn
             SqlCommand cmd = new SqlCommand();
 
             //create connection object
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             //assign the connection to the SqlCommand object
             cmd.Connection = conn;

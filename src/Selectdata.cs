@@ -2,6 +2,7 @@ using System.Web;
 using System.Web.UI;
 using System.Data;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 namespace EmployeeCheckIn
 {
     public class Selectdata
@@ -9,7 +10,7 @@ namespace EmployeeCheckIn
         public DataTable SelectAll(string i)
         {
             string sql = "select * from employee where emp_code = @emp_code ";
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             da.SelectCommand.Parameters.AddWithValue("@emp_code", (object)i ?? string.Empty);
             DataSet ds = new DataSet();
@@ -20,7 +21,7 @@ namespace EmployeeCheckIn
         public DataTable SelectAdminData(int i)
         {
             string sql = "select * from tbl_log_in where admin_id=" + i + "  ";
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             DataSet ds = new DataSet();
 

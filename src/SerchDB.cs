@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 using System.Data;
 using System.Web;
 
@@ -26,7 +27,7 @@ namespace EmployeeCheckIn
                                             on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID
                                             where [CHECK_IN] BETWEEN @indate and @lastdate AND ( EMPLOYEE.[EMP_FIRSTNAME] LIKE (@name + '%') OR EMPLOYEE.EMP_CODE LIKE (@name + '%')) ORDER BY CHECK_IN asc ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
             // Dates are sent as text and SQL Server converts them when comparing them with
@@ -63,7 +64,7 @@ namespace EmployeeCheckIn
                                             on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID
                                             where [CHECK_IN] BETWEEN @indate and @lastdate ORDER BY CHECK_IN ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
             da.SelectCommand.Parameters.Add("@indate", SqlDbType.NVarChar).Value = indate ?? "";
@@ -97,7 +98,7 @@ namespace EmployeeCheckIn
                                             on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID
                                             where CHECK_IN BETWEEN '" + dtTime1 + @"' and '" + dtTime2 + @"' ORDER BY CHECK_IN ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
 
@@ -126,7 +127,7 @@ namespace EmployeeCheckIn
                                             on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID
                                             where EMPLOYEE.[EMP_FIRSTNAME] LIKE (@name + '%') OR EMPLOYEE.EMP_CODE LIKE (@name + '%') ORDER BY CHECK_IN asc ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
             da.SelectCommand.Parameters.Add("@name", SqlDbType.NVarChar).Value = name ?? "";
@@ -156,7 +157,7 @@ namespace EmployeeCheckIn
                                             on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID
                                             ORDER BY [CHECK_IN]";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
 
@@ -174,7 +175,7 @@ namespace EmployeeCheckIn
             // single row is chosen here.
             string strSQL = @"select [TIME_OF_START],[LATE_MONEY],[TIME_OF_LATE],[DAY_OF_EDIT] from TBL_TIMEOFDAY ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
 
@@ -190,7 +191,7 @@ namespace EmployeeCheckIn
 
             string strSQL = @"SELECT DAY_OF_EDIT,TIME_OF_START from TBL_TIMEOFDAY ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
 
@@ -216,7 +217,7 @@ namespace EmployeeCheckIn
                     WHERE [CHECK_IN] BETWEEN @indate and @lastdate
                     GROUP BY TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME] HAVING EMPLOYEE.EMP_CODE in (@name) OR EMPLOYEE.EMP_FIRSTNAME in (@name)";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
              
 
@@ -246,7 +247,7 @@ namespace EmployeeCheckIn
                     FROM TBL_CHECK_IN INNER JOIN EMPLOYEE on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID 
                      GROUP BY TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME] HAVING EMPLOYEE.EMP_CODE in (@name) OR EMPLOYEE.EMP_FIRSTNAME in (@name)";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
 
 
@@ -274,7 +275,7 @@ namespace EmployeeCheckIn
                     WHERE [CHECK_IN] BETWEEN @indate and @lastdate
                     GROUP BY TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME] Order By EMP_ID";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
 
 
@@ -304,13 +305,96 @@ namespace EmployeeCheckIn
   
                     GROUP BY TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME] Order By EMP_ID";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
 
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
             da.SelectCommand.Parameters.Add("@LateTime", SqlDbType.NVarChar).Value = LateTime ?? "";
             da.SelectCommand.Parameters.Add("@LateMoney", SqlDbType.Int).Value = LateMoney;
+
+            DataSet ds = new DataSet();
+
+            da.Fill(ds);
+
+            return ds.Tables[0];
+        }
+
+        public DataTable login(byte[] user, byte[] pass)
+        {
+            // USER_PASSWORD holds the MD5 hex of the password, so the hash in pass is compared as
+            // that hex; the user name is hashed row by row and compared with user.
+            string strSQL = @"select [ADMIN_ID],[USER_NAME],[ADMIN_NAME] as name from TBL_LOG_IN where USER_PASSWORD = @user_password";
+
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
+
+            SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
+            da.SelectCommand.Parameters.Add("@user_password", SqlDbType.NVarChar).Value = BitConverter.ToString(pass).Replace("-", "").ToLower();
+
+            DataSet ds = new DataSet();
+
+            da.Fill(ds);
+
+            CutString cs = new CutString();
+            foreach (DataRow row in ds.Tables[0].Select())
+            {
+                if (!cs.Encrypt(row["USER_NAME"].ToString()).SequenceEqual(user))
+                {
+                    row.Delete();
+                }
+            }
+            ds.Tables[0].AcceptChanges();
+            return ds.Tables[0];
+        }
+
+        public void updatefilter(string card, string mode, int empId, DateTime now, DateTime yesterday, string minute, string timeOfWork)
+        {
+            // Mode "0" checks in with the minutes past today's start of work; mode "" checks out
+            // the employee's open row from the last day.
+            string sqlStr = @"update TBL_CHECK_IN set CHECK_OUT = @now
+                              where EMP_ID = @EMP_ID and CHECK_OUT is null and CHECK_IN BETWEEN @yesterday and @now";
+
+            SqlCommand comm = new SqlCommand();
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
+
+            if (mode == "0")
+            {
+                sqlStr = @"insert into TBL_CHECK_IN ([EMP_ID],[CHECK_IN],[LATE_TIME]) values (@EMP_ID,@now,@LATE_TIME)";
+                DateTime start = new CutString().dtm(now.ToString("dd/MM/yyyy", System.Globalization.CultureInfo.InvariantCulture), timeOfWork);
+                comm.Parameters.AddWithValue("@LATE_TIME", new EditTimeUpdate().ReLateTime(now, start));
+            }
+            comm.Connection = conn;
+            comm.CommandType = CommandType.Text;
+            comm.CommandText = sqlStr;
+            comm.Parameters.AddWithValue("@EMP_ID", empId);
+            comm.Parameters.AddWithValue("@now", now);
+            comm.Parameters.AddWithValue("@yesterday", yesterday);
+
+            try
+            {
+                comm.Connection.Open();
+                comm.ExecuteNonQuery();
+            }
+            finally
+            {
+                comm.Connection.Close();
+            }
+        }
+
+        public DataTable nmtable(int empId)
+        {
+            // The employee's name with the times of the latest check-in row.
+            string strSQL = @"SELECT TOP 1 EMPLOYEE.[EMP_FIRSTNAME] + ' ' + EMPLOYEE.[EMP_LASTNAME] as name
+                                            ,CHECK_IN as check_in
+                                            ,CHECK_OUT as check_out
+                                            FROM EMPLOYEE inner join TBL_CHECK_IN
+                                            on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID
+                                            where EMPLOYEE.EMP_ID = @EMP_ID ORDER BY CHECK_IN desc";
+
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
+
+            SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
+            da.SelectCommand.Parameters.Add("@EMP_ID", SqlDbType.Int).Value = empId;
 
             DataSet ds = new DataSet();
 
@@ -332,7 +416,7 @@ namespace EmployeeCheckIn
 			                            on EMP_CODE = IDIP";
 
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(strSQL, conn);
 
@@ -351,7 +435,7 @@ namespace EmployeeCheckIn
             string sqlStr = "delete TBL_IM_PORT where IDIP  is null or DateTime_IP is null" ;
 
             SqlCommand comm = new SqlCommand();
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             comm.Connection = conn;
             comm.CommandType = CommandType.Text;
@@ -383,7 +467,7 @@ namespace EmployeeCheckIn
             string sqlStr = "delete TBL_IM_PORT";
 
             SqlCommand comm = new SqlCommand();
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=personal;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             comm.Connection = conn;
             comm.CommandType = CommandType.Text;

@@ -5,7 +5,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
-using System.Data.OleDb;
+using JetOleDb;
 using System.Web.Configuration;
 using System.IO;
 
@@ -156,7 +156,7 @@ namespace EmployeeCheckIn
 
         protected void Button3_Click(object sender, EventArgs e)
         {
-            Response.Redirect("ShowTime_Empoyee.aspx");
+            Response.Redirect("WebForm3.aspx");
         }
     }
 

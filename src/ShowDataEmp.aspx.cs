@@ -191,11 +191,11 @@ namespace EmployeeCheckIn
         {
             if (Session["User"] != null && Session["Pass"] != null)
             {
-                Server.Transfer("MenuAdmin.aspx");
+                Server.Transfer("WebForm3.aspx");
             }
             else
             {
-                Response.Redirect("ShowTime_Empoyee.aspx");
+                Response.Redirect("WebForm3.aspx");
 
             }
 

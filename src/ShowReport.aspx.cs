@@ -113,7 +113,7 @@ namespace EmployeeCheckIn
 
         protected void Button2_Click(object sender, EventArgs e)
         {
-            Response.Redirect("ShowTime_Empoyee.aspx");
+            Response.Redirect("WebForm3.aspx");
         }
     }
 }

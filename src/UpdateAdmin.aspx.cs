@@ -8,6 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Data;
 using System.Data.Sql;
 using System.Data.SqlClient;
+using System.Web.Configuration;
 
 namespace EmployeeCheckIn
 {
@@ -48,9 +49,8 @@ namespace EmployeeCheckIn
                     Session["updateadmin"] = null;
                     i = Convert.ToInt32(Session["AdminEdit_id"].ToString());
 
-                    int id = Convert.ToInt32(Session["admin_id"]);
                     Selectdata ad = new Selectdata();
-                    DataTable dt = ad.SelectAdminData(id);
+                    DataTable dt = ad.SelectAdminData(i);
 
                     if (dt != null && dt.Rows.Count > 0)
                     {
@@ -100,7 +100,7 @@ namespace EmployeeCheckIn
                                                                          
                                      from tbl_log_in 
                                       WHERE admin_id = " + i;
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
 
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
@@ -123,7 +123,7 @@ namespace EmployeeCheckIn
                                 ,update_By = @update_by
                                WHERE ADMIN_ID = " + id;
             SqlCommand myCommand = new SqlCommand();
-            SqlConnection myConnection = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             myCommand.Connection = myConnection;
             myCommand.CommandType = CommandType.Text;
             myCommand.CommandText = sql;
@@ -166,7 +166,7 @@ namespace EmployeeCheckIn
             //นำ U ไปเก้ รหัสใน database
             String sql = "select * from TBL_LOG_IN Where user_name like @user_name; ";
 
-            SqlConnection conn = new SqlConnection("Server=203.0.113.10;Database=DB_Personal;User Id=<user>;Password=<password>;");
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             da.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);
             DataSet ds = new DataSet();

@@ -13,5 +13,10 @@ namespace EmployeeCheckIn.Account
         {
 
         }
+
+        protected void ChangeUserPassword_ChangedPassword(object sender, EventArgs e)
+        {
+            Response.Redirect(ChangeUserPassword.SuccessPageUrl);
+        }
     }
 }
