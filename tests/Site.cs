@@ -20,6 +20,7 @@ public sealed class Site : IDisposable
     {
         dir = Path.Combine(Path.GetTempPath(), "eci-test-" + Guid.NewGuid().ToString("N"));
         WebRoot = Path.Combine(dir, "web");
+        Directory.CreateDirectory(dir);
         Run("cp", "-r", Path.Combine(Root, "src"), WebRoot);
         int web = FreePort(), sql = FreePort(), fcgi = FreePort();
         string config = Path.Combine(WebRoot, "Web.config");
