@@ -1,4 +1,4 @@
--- Users table of Mono's SQLite membership provider (App_Data/aspnetdb.sqlite), made by start.sh when the file is absent.
+-- Users table of Mono's SQLite membership provider (App_Data/aspnetdb.sqlite); start.sh adds it when it is missing.
 CREATE TABLE IF NOT EXISTS "Users" (
     "pId" GUID NOT NULL PRIMARY KEY,
     "Username" VARCHAR(255) NOT NULL,

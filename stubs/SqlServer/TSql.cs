@@ -182,6 +182,16 @@ namespace SqlServerStandIn
                 }
             }
             if (s.Count > 1 && s[0].Is("CREATE") && s[1].Is("TABLE")) CreateTable(s);
+            // ORDER BY name: SQL Server takes the select-list column of that name, where SQLite finds the name
+            // ambiguous across joined tables; qualify it as the select list does (T.[name] with no alias)
+            int ob = s.FindIndex(x => x.Is("ORDER"));
+            for (int j = ob + 2; ob > 0 && j < s.Count; j++)
+            {
+                if (s[j].K is not (K.Word or K.QId) || s[j - 1].Is(".") || (j + 1 < s.Count && s[j + 1].Is("."))) continue;
+                int q = s.FindIndex(2, ob - 2, x => x.K is K.Word or K.QId && x.Name.Equals(s[j].Name, StringComparison.OrdinalIgnoreCase));
+                if (q > 1 && s[q - 1].Is(".") && (s[q + 1].Is(",") || s[q + 1].Is("FROM")))
+                { s.InsertRange(j, new[] { new Tok(s[q - 2].K, s[q - 2].T, s[j].Sp), O(".") }); s[j + 2].Sp = false; s[j + 1].Sp = false; j += 2; }
+            }
             return Join(s);
         }
 
