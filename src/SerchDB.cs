@@ -350,10 +350,11 @@ namespace EmployeeCheckIn
         public void updatefilter(string card, string mode, int empId, DateTime now, DateTime yesterday, string minute, string timeOfWork)
         {
             // Mode "0" checks in with the minutes past today's start of work; mode "" checks out
-            // the employee's open row from the last day.
+            // the employee's open row from the last day. Times are kept to the whole minute, as the grid finds rows by them.
             string sqlStr = @"update TBL_CHECK_IN set CHECK_OUT = @now
                               where EMP_ID = @EMP_ID and CHECK_OUT is null and CHECK_IN BETWEEN @yesterday and @now";
 
+            now = now.Date.AddHours(now.Hour).AddMinutes(now.Minute);
             SqlCommand comm = new SqlCommand();
             SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 

@@ -191,7 +191,7 @@ namespace EmployeeCheckIn
         {
             if (Session["User"] != null && Session["Pass"] != null)
             {
-                Server.Transfer("WebForm3.aspx");
+                Server.Transfer("MenuAdmin.aspx");
             }
             else
             {

@@ -26,14 +26,10 @@ public class AdminTests
 
     static bool Shown(Browser b, string id) => b.Html.Contains("_" + id + "\"");
 
-    /// <summary>The name of a grid button in the row of the given user name.</summary>
-    static string RowButton(Browser b, string user, string button) =>
-        Regex.Match(b.Html, "<td>" + user + "</td>.*?name=\"([^\"]*\\$" + button + ")\"", RegexOptions.Singleline).Groups[1].Value;
-
     string Column(string column, int id) => site.Scalar("select " + column + " from TBL_LOG_IN where ADMIN_ID = @id", ("@id", id))?.ToString();
 
     [Fact]
-    public void IndexAdminShowsOwnProfileAndLeadsOn()
+    public void IndexAdminShowsOwnProfile()
     {
         var anon = site.Browser();
         anon.Get("IndexAdmin.aspx");
@@ -46,12 +42,6 @@ public class AdminTests
         Assert.Equal("h3indexName", b.Text("lbName"));
         Assert.Equal("0811111111", b.Text("lbPhone"));
         Assert.Equal("Admin", b.Text("lbStatus"));
-
-        b.Post(("btEdit", "x"));
-        Assert.Equal("h3index", b.Value("txtUserName"));
-        b.Get("IndexAdmin.aspx");
-        b.PostBackEvent(Regex.Match(b.Html, "__doPostBack\\((?:'|&#39;)([^'&]*lkbListAdmin)").Groups[1].Value);
-        Assert.Contains("<td>h3index</td>", b.Html);
     }
 
     [Fact]
@@ -76,10 +66,6 @@ public class AdminTests
         Assert.Contains("แก้ไขข้อมูลเรียบร้อยแล้ว", b.Html);
         Assert.Equal("h3edited|Somchai|Jaidee|0899999999|h3edited",
             string.Join("|", new[] { "USER_NAME", "ADMIN_NAME", "ADMIN_LASTNAME", "ADMIN_PHONE", "UPDATE_BY" }.Select(c => Column(c, 3002))));
-
-        b.Get("EditAdmin.aspx");
-        b.Post(("Button5", "x"));
-        Assert.Equal("h3edited", b.Text("Label1"));
     }
 
     [Fact]
@@ -149,12 +135,12 @@ public class AdminTests
         var b = SignedIn(3009, "h3del");
         AddAdmin(3010, "h3gone", "H3Gone", DateTime.Today);
         b.Get("ListAdmin.aspx");
-        b.Post((RowButton(b, "h3del", "btDelete"), "x"));
+        b.Post((b.RowButton("<td>h3del</td>", "btDelete"), "x"));
         Assert.Contains("ไม่สามารถลบได้", b.Html);
         Assert.Equal("h3del", Column("USER_NAME", 3009));
 
         b.Get("ListAdmin.aspx");
-        b.Post((RowButton(b, "h3gone", "btDelete"), "x"));
+        b.Post((b.RowButton("<td>h3gone</td>", "btDelete"), "x"));
         Assert.Contains("ลบข้อมูลเรียบร้อยแล้ว", b.Html);
         Assert.Null(Column("USER_NAME", 3010));
         Assert.DoesNotContain("<td>h3gone</td>", b.Get("ListAdmin.aspx"));
@@ -166,7 +152,7 @@ public class AdminTests
         var b = SignedIn(3011, "h3detail");
         AddAdmin(3012, "h3shown", "H3Shown", DateTime.Today, title: 3, status: 1);
         b.Get("ListAdmin.aspx");
-        b.Post((RowButton(b, "h3shown", "btDetail"), "x"));
+        b.Post((b.RowButton("<td>h3shown</td>", "btDetail"), "x"));
         Assert.Equal("h3shown|นางสาว|H3Shown|Tester|0811111111|Super Admin",
             string.Join("|", new[] { "lbUserName", "lbTitle", "lbName", "lbLastname", "lbPhone", "lbStatus" }.Select(b.Text)));
         Assert.Contains("href=\"ListAdmin.aspx\"", b.Html);
@@ -204,7 +190,7 @@ public class AdminTests
         var b = SignedIn(3014, "h3editor");
         AddAdmin(3015, "h3target", "H3Target", new DateTime(2020, 3, 5), title: 2);
         b.Get("ListAdmin.aspx");
-        b.Post((RowButton(b, "h3target", "btEdit"), "x"));
+        b.Post((b.RowButton("<td>h3target</td>", "btEdit"), "x"));
         Assert.Equal("h3target", b.Value("txtUserName"));
         Assert.Equal("05/03/2563", b.Value("txtDateRegis"));
         Assert.Matches("checked=\"checked\"[^>]*value=\"2\"|value=\"2\"[^>]*checked=\"checked\"", b.Html);

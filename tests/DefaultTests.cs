@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 namespace EmployeeCheckIn.Tests;
@@ -27,7 +26,7 @@ public class DefaultTests
     }
 
     [Fact]
-    public void CardCheckInThenCheckOut()
+    public void CardCheckInThenCheckOutThenDelete()
     {
         int id = site.AddEmployee(9101, "CARD9101", "Card", "Reader");
         var b = site.Browser();
@@ -47,6 +46,12 @@ public class DefaultTests
         var checkOut = Convert.ToDateTime(site.Scalar("select CHECK_OUT from TBL_CHECK_IN where EMP_ID = @id", ("@id", id)));
         Assert.True(checkOut >= checkIn);
         Assert.Contains(checkOut.ToString("HH:mm:ss"), b.Value("TextBox3"));
+
+        var admin = site.Browser().SignIn();
+        admin.Get("WebForm3.aspx");
+        admin.Post(("TextBox1", ""), ("TextBox2", ""), ("TextBox3", "CARD9101"), ("Button1", "x"));
+        admin.Post((admin.RowButton("CARD9101", "btDel"), "x"));
+        Assert.Equal(0, site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id)));
     }
 
     [Fact]
@@ -72,8 +77,7 @@ public class DefaultTests
         var b = site.Browser();
         b.Get("Default.aspx");
         b.Post(("TextBox5", "admin"), ("TextBox6", "admin1234"), ("Button1", "x"));
-        var row = Regex.Match(b.Html, "GRID9102.*?name=\"([^\"]*)\"", RegexOptions.Singleline);
-        b.Post((row.Groups[1].Value, "x"));
+        b.Post((b.RowButton("GRID9102", "btAddIn"), "x"));
         Assert.EndsWith("/WebForm3.aspx", b.Url.AbsolutePath);
         Assert.Equal("GRID9102", b.Value("TextBox3"));
     }

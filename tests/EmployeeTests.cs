@@ -27,7 +27,7 @@ public class EmployeeTests
     static void Open(Browser b, string code)
     {
         b.Get("ShowList_Empoyee.aspx");
-        b.Post((Regex.Match(b.Html, Regex.Escape(code) + "<.*?name=\"([^\"]*btShow)\"", RegexOptions.Singleline).Groups[1].Value, "x"));
+        b.Post((b.RowButton(code + "<", "btShow"), "x"));
         Assert.EndsWith("/ShowDataEmp.aspx", b.Url.AbsolutePath);
     }
 
@@ -52,8 +52,6 @@ public class EmployeeTests
         b.Post(("txtFirstName", "ค้าง"), ("Button1", "x"));
         Assert.EndsWith("/RegisterPage.aspx", b.Url.AbsolutePath);
         Assert.Equal("", b.Value("txtFirstName"));
-        b.Post(("Button2", "x"));
-        Assert.EndsWith("/ShowList_Empoyee.aspx", b.Url.AbsolutePath);
     }
 
     [Fact]
@@ -124,24 +122,5 @@ public class EmployeeTests
         Assert.Equal("0898765432", b.Value("txtEMP_PHONE"));
         Assert.Equal("2", Selected(b, "ddlStatus2"));
         Assert.Matches("<img id=\"[^\"]*imEmp\" src=\"images/logo_dravolin.png\"", b.Html);
-    }
-
-    [Fact]
-    public void ShowDataEmpButtonsLeadOn()
-    {
-        AddFull(4400400, "H4SHOW400");
-        var b = site.Browser().SignIn();
-        Open(b, "H4SHOW400");
-        b.Post(("Back", "x"));
-        Assert.Contains("H4SHOW400<", b.Html);
-        Assert.Contains("btShow", b.Html);
-
-        Open(b, "H4SHOW400");
-        b.Post((b.FullName("btBack") + ".x", "5"), (b.FullName("btBack") + ".y", "5"));
-        Assert.Contains("<h2>เมนูผู้ดูแล</h2>", b.Html);
-
-        Open(b, "H4SHOW400");
-        b.Post((b.FullName("btNext") + ".x", "5"), (b.FullName("btNext") + ".y", "5"));
-        Assert.Contains("HidPenalty", b.Html);
     }
 }

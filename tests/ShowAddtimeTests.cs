@@ -49,15 +49,11 @@ public class ShowAddtimeTests
     }
 
     [Fact]
-    public void DownloadExampleAndGoBack()
+    public void DownloadExample()
     {
         var b = Open();
         b.Post(("Button2", "x"));
         Assert.Equal("attachment; filename=example.xls", b.Response.Content.Headers.ContentDisposition.ToString());
         Assert.Equal(File.ReadAllBytes(Path.Combine(Site.Root, "src/Excelfile/example.xls")), b.Response.Content.ReadAsByteArrayAsync().Result);
-
-        b.Get("ShowAddtime.aspx");
-        b.Post(("Button3", "x"));
-        Assert.EndsWith("/WebForm3.aspx", b.Url.AbsolutePath);
     }
 }

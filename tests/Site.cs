@@ -78,22 +78,17 @@ public sealed class Site : IDisposable
 
     public Browser Browser() => new Browser(BaseUrl);
 
-    public object Scalar(string sql, params (string, object)[] args)
-    {
-        using var conn = new SqlConnection(ConnectionString);
-        conn.Open();
-        using var cmd = new SqlCommand(sql, conn);
-        foreach (var (n, v) in args) cmd.Parameters.AddWithValue(n, v ?? DBNull.Value);
-        return cmd.ExecuteScalar();
-    }
+    public object Scalar(string sql, params (string, object)[] args) => Command(sql, args, cmd => cmd.ExecuteScalar());
 
-    public int Execute(string sql, params (string, object)[] args)
+    public int Execute(string sql, params (string, object)[] args) => Command(sql, args, cmd => cmd.ExecuteNonQuery());
+
+    T Command<T>(string sql, (string, object)[] args, Func<SqlCommand, T> run)
     {
         using var conn = new SqlConnection(ConnectionString);
         conn.Open();
         using var cmd = new SqlCommand(sql, conn);
         foreach (var (n, v) in args) cmd.Parameters.AddWithValue(n, v ?? DBNull.Value);
-        return cmd.ExecuteNonQuery();
+        return run(cmd);
     }
 
     /// <summary>Adds an employee with the given id and code and returns the id.</summary>
@@ -187,6 +182,10 @@ public sealed class Browser
         Html = Response.Content.ReadAsStringAsync().Result;
         return Html;
     }
+
+    /// <summary>The name of the button with the given ID's last segment in the grid row that holds text.</summary>
+    public string RowButton(string text, string id) =>
+        Regex.Match(Html, Regex.Escape(text) + "(?:(?!</tr>).)*?name=\"([^\"]*\\$" + id + ")\"", RegexOptions.Singleline).Groups[1].Value;
 
     /// <summary>The value of an input by its ID's last segment.</summary>
     public string Value(string name)
