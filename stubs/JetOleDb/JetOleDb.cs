@@ -2,7 +2,7 @@
 // (Mono's System.Data.OleDb throws). It offers just the members ShowAddtime's Excel import calls:
 // OleDbConnection(connectionString), Open, OleDbCommand(sql, connection), ExecuteReader, and a
 // reader that SqlBulkCopy can read. The .xls named by "Data Source=" is read through
-// ExcelDataReader, and "Select <columns>|* from [Sheet1$]" is answered from that sheet with its
+// ExcelDataReader, and "Select <columns> from [Sheet1$]" is answered from that sheet with its
 // header row as column names (HDR=Yes). Cell values are kept as ExcelDataReader gives them
 // (string, double, DateTime for date/time-formatted cells, bool); empty cells are DBNull.
 using System;
@@ -20,25 +20,16 @@ namespace JetOleDb
     public sealed class OleDbConnection : IDisposable
     {
         internal readonly string DataSource;
-        internal bool IsOpen;
 
         public OleDbConnection(string connectionString)
         {
-            var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
-            object source;
-            if (!builder.TryGetValue("Data Source", out source) || string.IsNullOrWhiteSpace(source as string))
-                throw new ArgumentException("The connection string names no Data Source.", "connectionString");
-            DataSource = ((string)source).Trim();
+            DataSource = ((string)new DbConnectionStringBuilder { ConnectionString = connectionString }["Data Source"]).Trim();
         }
 
-        public void Open()
-        {
-            if (!File.Exists(DataSource))
-                throw new FileNotFoundException("Could not find file '" + DataSource + "'.", DataSource);
-            IsOpen = true;
-        }
+        // The workbook is read when a command runs.
+        public void Open() { }
 
-        public void Dispose() => IsOpen = false;
+        public void Dispose() { }
     }
 
     public sealed class OleDbCommand : IDisposable
@@ -58,16 +49,10 @@ namespace JetOleDb
 
         public OleDbDataReader ExecuteReader()
         {
-            if (connection == null || !connection.IsOpen)
-                throw new InvalidOperationException("ExecuteReader requires an open connection.");
-            Match query = Query.Match(commandText ?? "");
-            if (!query.Success)
-                throw new NotSupportedException("Only 'Select <columns> from [Sheet$]' is supported: " + commandText);
+            Match query = Query.Match(commandText);
             string[] wanted = query.Groups["columns"].Value.Split(',')
                 .Select(c => c.Trim().Trim('[', ']').Trim()).ToArray();
             DataTable sheet = ReadSheet(connection.DataSource, query.Groups["sheet"].Value);
-            if (wanted.Length == 1 && wanted[0] == "*")
-                return new OleDbDataReader(sheet);
 
             var result = new DataTable(sheet.TableName);
             foreach (string name in wanted)
@@ -172,12 +157,5 @@ namespace JetOleDb
         public override long GetInt64(int ordinal) => inner.GetInt64(ordinal);
         public override string GetString(int ordinal) => inner.GetString(ordinal);
         public override IEnumerator GetEnumerator() => ((IEnumerable)inner).GetEnumerator();
-
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing)
-                inner.Dispose();
-            base.Dispose(disposing);
-        }
     }
 }

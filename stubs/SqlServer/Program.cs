@@ -2,7 +2,7 @@
 // and tested, so this small server listens on 127.0.0.1, speaks TDS 7.4 (no TLS, any login) to
 // System.Data.SqlClient (Mono's and the NuGet package's), and runs each statement on SQLite
 // through Microsoft.Data.Sqlite after rewriting the T-SQL forms this project sends (TSql.cs).
-// Usage: SqlServer [--port 1433] --db <sqlite file> [--schema <T-SQL script>] [--trace]
+// Usage: SqlServer [--port 1433] --db <sqlite file> [--schema <T-SQL script>]
 // The schema script runs (through the same rewrites) only when the database file is new.
 using System;
 using System.Collections.Generic;
@@ -11,7 +11,6 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Numerics;
 using System.Text;
 using System.Threading;
 using Microsoft.Data.Sqlite;
@@ -19,17 +18,14 @@ using SQLitePCL;
 
 namespace SqlServerStandIn
 {
-    enum Kind { Int, BigInt, Bit, Float, Dec, DateTime, NVarChar, VarBin }
+    enum Kind { Int, DateTime, NVarChar, VarBin }
 
-    sealed class Col { public string Name; public Kind K; public byte Scale; public bool Max, Identity; }
-
-    /// <summary>TYPE_INFO of a parameter or bulk column: type byte, length, precision, scale.</summary>
-    record struct TI(byte Type, int Len, byte Prec, byte Scale);
+    /// <summary>TYPE_INFO of a parameter or bulk column: type byte and length.</summary>
+    record struct TI(byte Type, int Len);
 
     static class Program
     {
         public static string ConnStr;
-        public static bool Trace;
         static int spids = 50;
 
         static int Main(string[] args)
@@ -41,25 +37,14 @@ namespace SqlServerStandIn
                     case "--port": port = int.Parse(args[++i], CultureInfo.InvariantCulture); break;
                     case "--db": db = args[++i]; break;
                     case "--schema": schema = args[++i]; break;
-                    case "--trace": Trace = true; break;
-                    default: Console.Error.WriteLine("usage: SqlServer [--port N] --db <sqlite file> [--schema <T-SQL script>] [--trace]"); return 2;
+                    default: Console.Error.WriteLine("usage: SqlServer [--port N] --db <sqlite file> [--schema <T-SQL script>]"); return 2;
                 }
             bool isNew = !File.Exists(db) || new FileInfo(db).Length == 0;
             ConnStr = new SqliteConnectionStringBuilder { DataSource = Path.GetFullPath(db), DefaultTimeout = 30, Pooling = false }.ToString();
             using (var c = Open())
             {
                 using (var cmd = c.CreateCommand()) { cmd.CommandText = "PRAGMA journal_mode=WAL"; cmd.ExecuteNonQuery(); }
-                if (isNew && schema != null)
-                {
-                    try { RunSchema(c, File.ReadAllText(schema)); }
-                    catch (Exception e)
-                    {
-                        Console.Error.WriteLine($"schema {schema}: {e.Message}");
-                        c.Close();
-                        foreach (var f in new[] { db, db + "-wal", db + "-shm" }) File.Delete(f);
-                        return 1;
-                    }
-                }
+                if (isNew && schema != null) RunSchema(c, File.ReadAllText(schema));
             }
             var listener = new TcpListener(IPAddress.Loopback, port);
             listener.Start();
@@ -82,10 +67,7 @@ namespace SqlServerStandIn
             using (var b = c.CreateCommand()) { b.CommandText = "BEGIN"; b.ExecuteNonQuery(); }
             foreach (var st in TSql.Split(TSql.Lex(script)))
             {
-                string u = st[0].U;
-                if (u == "SET" || u == "USE" || u == "PRINT" || (u == "CREATE" && st.Count > 1 && st[1].Is("DATABASE"))) continue;
                 string sql = TSql.Rewrite(st, "1");
-                if (Trace) Console.Error.WriteLine("schema: " + sql);
                 using var cmd = c.CreateCommand(); cmd.CommandText = sql;
                 try { cmd.ExecuteNonQuery(); }
                 catch (Exception e) { throw new Exception($"{e.Message} in: {sql}"); }
@@ -103,7 +85,7 @@ namespace SqlServerStandIn
         readonly TcpClient client; readonly int spid;
         NetworkStream ns; SqliteConnection db;
         readonly MemoryStream o = new MemoryStream(); BinaryWriter w;
-        int packetSize = 4096; byte packetId; bool fmtOnly; long txId; string bulkTable;
+        int packetSize = 4096; byte packetId; bool fmtOnly; string bulkTable;
 
         public Session(TcpClient c, int spid) { client = c; this.spid = spid; w = new BinaryWriter(o, Encoding.Unicode); }
 
@@ -126,7 +108,6 @@ namespace SqlServerStandIn
                         case 0x10: Login(m); break;
                         case 0x01: Batch(m); break;
                         case 0x03: Rpc(m); break;
-                        case 0x0E: TransMgr(m); break;
                         case 0x07: BulkLoad(m); break;
                         case 0x06: Done(0xFD, Attn, 0, 0); break;
                         default: Error(new TSqlError(50000, $"TDS message type 0x{type:X2} is not supported by the stand-in.")); Done(0xFD, Err, 0, 0); break;
@@ -199,7 +180,6 @@ namespace SqlServerStandIn
                 if (msg.Contains("tsql_datetime_")) msg = "Conversion failed when converting date and/or time from character string.";
                 num = msg.StartsWith("Conversion failed") ? 241 : se.SqliteErrorCode == 19 ? 2627 : msg.Contains("no such table") ? 208 : msg.Contains("no such column") ? 207 : msg.Contains("syntax error") ? 102 : 50000;
             }
-            if (Program.Trace) Console.Error.WriteLine($"[{spid}] error {num}: {msg}");
             const string server = "SqlServerStandIn";
             w.Write((byte)0xAA); w.Write((ushort)(4 + 1 + 1 + 2 + msg.Length * 2 + 1 + server.Length * 2 + 1 + 4));
             w.Write(num); w.Write((byte)1); w.Write((byte)16); UsVar(msg); BVar(server); BVar(""); w.Write(1);
@@ -270,31 +250,11 @@ namespace SqlServerStandIn
             }
         }
 
-        void TransMgr(byte[] m)
-        {
-            int p = SkipAllHeaders(m); int req = BitConverter.ToUInt16(m, p);
-            byte[] desc() => BB(BitConverter.GetBytes(txId));
-            try
-            {
-                switch (req)
-                {
-                    case 5: if (!InTx) Sql("BEGIN"); txId++; EnvChange(8, desc(), new byte[] { 0 }); break;
-                    case 7: if (InTx) Sql("COMMIT"); EnvChange(9, new byte[] { 0 }, desc()); break;
-                    case 8: if (InTx) Sql("ROLLBACK"); EnvChange(10, new byte[] { 0 }, desc()); break;
-                    case 9: break;   // save point
-                    default: throw new TSqlError(50000, $"Transaction manager request {req} is not supported by the stand-in.");
-                }
-                Done(0xFD, 0, 0, 0);
-            }
-            catch (Exception e) { Error(e); Done(0xFD, Err, 0, 0); }
-        }
-
         void Sql(string sql) { using var c = db.CreateCommand(); c.CommandText = sql; c.ExecuteNonQuery(); }
 
         /// <summary>Runs a batch or sp_executesql statement text: one DONE (or DONEINPROC) per statement, RETURNSTATUS and DONEPROC for RPC.</summary>
         void Run(string text, Dictionary<string, object> prms, bool rpc, bool moreRpc)
         {
-            if (Program.Trace) Console.Error.WriteLine($"[{spid}] {(rpc ? "rpc" : "batch")}: {text.Trim()}" + string.Concat(prms.Select(kv => $"\n    {kv.Key} = {kv.Value ?? "NULL"}")));
             List<List<Tok>> stmts;
             try { stmts = TSql.Split(TSql.Lex(text)); }
             catch (Exception e) { Error(new TSqlError(102, "Incorrect syntax: " + e.Message)); stmts = null; }
@@ -320,17 +280,12 @@ namespace SqlServerStandIn
             switch (u0)
             {
                 case "SET": if (u1 == "FMTONLY") fmtOnly = s.Count > 2 && s[2].Is("ON"); return (0, 0, 0);
-                case "USE": case "PRINT": return (0, 0, 0);
-                case "BEGIN" when u1.StartsWith("TRAN"): if (!InTx) Sql("BEGIN"); return (0, 0, 0);
-                case "COMMIT": case "ROLLBACK": if (InTx) Sql(u0); return (0, 0, 0);
-                case "SAVE": return (0, 0, 0);
                 case "EXEC": case "EXECUTE": return ExecProc(s);
                 case "INSERT" when u1 == "BULK":
                     bulkTable = s.Skip(2).TakeWhile(t => !t.Is("(")).Where(t => t.K != K.Op).Last().Name;
                     return (0, 0, 0);
             }
             string sql = TSql.Rewrite(s, InTx ? "1" : "0");
-            if (Program.Trace) Console.Error.WriteLine($"[{spid}]   sqlite: {sql}");
             using var cmd = db.CreateCommand(); cmd.CommandText = sql;
             foreach (var kv in prms) cmd.Parameters.AddWithValue(kv.Key, kv.Value ?? DBNull.Value);
             using var r = cmd.ExecuteReader();
@@ -371,7 +326,7 @@ namespace SqlServerStandIn
                 using var r = cmd.ExecuteReader();
                 while (r.Read())
                 {
-                    bool text = Pick(r.GetString(2), new List<object>(), out _) == Kind.NVarChar;
+                    bool text = Pick(r.GetString(2), new List<object>()) == Kind.NVarChar;
                     rows.Add(new object[] { r.GetInt64(0) + 1, r.GetString(1), text ? Collation : null, text ? "SQL_Latin1_General_CP1_CI_AS" : null });
                 }
             }
@@ -381,64 +336,41 @@ namespace SqlServerStandIn
         }
 
         // ---- results ----
-        static Kind? FromDecl(string decl, out byte scale)
+        static Kind? FromDecl(string decl)
         {
-            scale = 0;
             if (decl == null) return null;
             string d = decl.Trim('[', ']', ' ').ToLowerInvariant(), b = new string(d.TakeWhile(char.IsLetterOrDigit).ToArray());
             switch (b)
             {
-                case "int": case "integer": case "smallint": case "tinyint": return Kind.Int;
-                case "bigint": return Kind.BigInt;
-                case "bit": return Kind.Bit;
-                case "float": case "real": case "double": return Kind.Float;
-                case "money": case "smallmoney": scale = 4; return Kind.Dec;
-                case "decimal": case "numeric":
-                    var ps = d.Split('(', ',', ')'); if (ps.Length > 2 && byte.TryParse(ps[2].Trim(), out var sc)) scale = sc;
-                    return Kind.Dec;
-                case "datetime": case "date": case "smalldatetime": case "datetime2": return Kind.DateTime;
-                case "binary": case "varbinary": case "image": case "timestamp": case "rowversion": case "blob": return Kind.VarBin;
+                case "int": case "integer": return Kind.Int;
+                case "datetime": return Kind.DateTime;
+                case "varbinary": return Kind.VarBin;
                 default: return Kind.NVarChar;
             }
         }
 
         /// <summary>The column's type: from its declared type where SQLite tells it, else from its values.</summary>
-        static Kind Pick(string decl, List<object> vals, out byte scale)
+        static Kind Pick(string decl, List<object> vals)
         {
-            var k = FromDecl(decl, out scale);
+            var k = FromDecl(decl);
             if (k == null)
                 k = vals.Count == 0 ? Kind.NVarChar
                   : vals.All(v => v is long) ? Kind.Int
-                  : vals.All(v => v is long || v is double) ? Kind.Float
                   : vals.All(v => v is string s && TSql.LooksStored(s)) ? Kind.DateTime
                   : vals.All(v => v is byte[]) ? Kind.VarBin : Kind.NVarChar;
-            if (k == Kind.Int && vals.Any(v => Conv(Kind.BigInt, v, 0) is long l && (l < int.MinValue || l > int.MaxValue))) k = Kind.BigInt;
-            byte sc = scale;
-            if (k != Kind.NVarChar && vals.Any(v => Conv(k.Value, v, sc) == null)) k = vals.All(v => v is byte[]) ? Kind.VarBin : Kind.NVarChar;
+            if (k != Kind.NVarChar && vals.Any(v => Conv(k.Value, v) == null)) k = vals.All(v => v is byte[]) ? Kind.VarBin : Kind.NVarChar;
             return k.Value;
         }
 
         /// <summary>A SQLite value as the TDS type wants it, or null when it can't be one.</summary>
-        static object Conv(Kind k, object v, byte scale)
+        static object Conv(Kind k, object v)
         {
             var inv = CultureInfo.InvariantCulture;
             switch (k)
             {
-                case Kind.Int: case Kind.BigInt:
-                    if (v is long) return v;
-                    if (v is double x && x == Math.Floor(x) && Math.Abs(x) < 9e18) return (long)x;
-                    return v is string s && long.TryParse(s.Trim(), NumberStyles.Integer, inv, out var l) ? l : null;
-                case Kind.Bit:
-                    if (v is long b) return b != 0;
-                    if (v is double bd) return bd != 0;
-                    if (v is string bs) return bs.Trim() switch { "1" => true, "0" => false, var z when bool.TryParse(z, out var bb) => bb, _ => null };
-                    return null;
-                case Kind.Float:
-                    if (v is long || v is double) return Convert.ToDouble(v, inv);
-                    return v is string fs && double.TryParse(fs.Trim(), NumberStyles.Float, inv, out var f) ? f : null;
-                case Kind.Dec:
-                    try { return Math.Round(v is string ds ? decimal.Parse(ds.Trim(), NumberStyles.Float, inv) : Convert.ToDecimal(v, inv), scale); }
-                    catch { return null; }
+                case Kind.Int:
+                    if (v is long l && l >= int.MinValue && l <= int.MaxValue) return l;
+                    return v is string s && int.TryParse(s.Trim(), NumberStyles.Integer, inv, out var i) ? (long)i : null;
                 case Kind.DateTime:
                     return v is string t && TSql.ParseDT(t) is DateTime d && d.Year >= 1753 ? d : null;
                 case Kind.VarBin: return v as byte[];
@@ -448,61 +380,38 @@ namespace SqlServerStandIn
 
         void Result(string[] names, string[] decl, List<object[]> rows)
         {
-            var cols = new Col[names.Length];
-            for (int i = 0; i < cols.Length; i++)
+            var kinds = new Kind[names.Length];
+            for (int i = 0; i < kinds.Length; i++) kinds[i] = Pick(decl[i], rows.Select(r => r[i]).Where(v => v != null && v is not DBNull).ToList());
+            w.Write((byte)0x81); w.Write((ushort)kinds.Length);
+            for (int i = 0; i < kinds.Length; i++)
             {
-                var vals = rows.Select(r => r[i]).Where(v => v != null && v is not DBNull).ToList();
-                var k = Pick(decl[i], vals, out byte sc);
-                cols[i] = new Col
-                {
-                    Name = names[i], K = k, Scale = sc, Identity = decl[i] == "INTEGER",
-                    Max = k == Kind.NVarChar ? vals.Any(v => ((string)Conv(k, v, 0)).Length > 4000) : k == Kind.VarBin && vals.Any(v => ((byte[])v).Length > 8000),
-                };
-            }
-            w.Write((byte)0x81); w.Write((ushort)cols.Length);
-            foreach (var c in cols)
-            {
-                w.Write(0u); w.Write((ushort)(0x0009 | (c.Identity ? 0x10 : 0)));   // nullable, updatable unknown
-                switch (c.K)
+                w.Write(0u); w.Write((ushort)0x0009);   // nullable, updatable unknown
+                switch (kinds[i])
                 {
                     case Kind.Int: w.Write((byte)0x26); w.Write((byte)4); break;
-                    case Kind.BigInt: w.Write((byte)0x26); w.Write((byte)8); break;
-                    case Kind.Bit: w.Write((byte)0x68); w.Write((byte)1); break;
-                    case Kind.Float: w.Write((byte)0x6D); w.Write((byte)8); break;
-                    case Kind.Dec: w.Write((byte)0x6A); w.Write((byte)17); w.Write((byte)38); w.Write(c.Scale); break;
                     case Kind.DateTime: w.Write((byte)0x6F); w.Write((byte)8); break;
-                    case Kind.NVarChar: w.Write((byte)0xE7); w.Write((ushort)(c.Max ? 0xFFFF : 8000)); w.Write(Collation); break;
-                    case Kind.VarBin: w.Write((byte)0xA5); w.Write((ushort)(c.Max ? 0xFFFF : 8000)); break;
+                    case Kind.NVarChar: w.Write((byte)0xE7); w.Write((ushort)8000); w.Write(Collation); break;
+                    case Kind.VarBin: w.Write((byte)0xA5); w.Write((ushort)8000); break;
                 }
-                BVar(c.Name.Length > 128 ? c.Name.Substring(0, 128) : c.Name);
+                BVar(names[i].Length > 128 ? names[i].Substring(0, 128) : names[i]);
             }
             foreach (var r in rows)
             {
                 w.Write((byte)0xD1);
-                for (int i = 0; i < cols.Length; i++) Value(cols[i], r[i] == null || r[i] is DBNull ? null : Conv(cols[i].K, r[i], cols[i].Scale));
+                for (int i = 0; i < kinds.Length; i++) Value(kinds[i], r[i] == null || r[i] is DBNull ? null : Conv(kinds[i], r[i]));
             }
         }
 
-        void Value(Col c, object v)
+        void Value(Kind k, object v)
         {
             if (v == null)
             {
-                if (c.K == Kind.NVarChar || c.K == Kind.VarBin) { if (c.Max) w.Write(ulong.MaxValue); else w.Write((ushort)0xFFFF); }
-                else w.Write((byte)0);
+                if (k == Kind.NVarChar || k == Kind.VarBin) w.Write((ushort)0xFFFF); else w.Write((byte)0);
                 return;
             }
-            switch (c.K)
+            switch (k)
             {
                 case Kind.Int: w.Write((byte)4); w.Write((int)(long)v); break;
-                case Kind.BigInt: w.Write((byte)8); w.Write((long)v); break;
-                case Kind.Bit: w.Write((byte)1); w.Write((bool)v ? (byte)1 : (byte)0); break;
-                case Kind.Float: w.Write((byte)8); w.Write((double)v); break;
-                case Kind.Dec:
-                    {
-                        decimal d = (decimal)v; var mag = new BigInteger(Math.Abs(d) * (decimal)Math.Pow(10, c.Scale)).ToByteArray();
-                        w.Write((byte)17); w.Write((byte)(d >= 0 ? 1 : 0)); var m16 = new byte[16]; Array.Copy(mag, m16, Math.Min(16, mag.Length)); w.Write(m16);
-                        break;
-                    }
                 case Kind.DateTime:
                     {
                         var d = (DateTime)v; int days = (d.Date - Epoch1900).Days; long t = (long)Math.Round(d.TimeOfDay.Ticks / 10000.0 * 0.3);
@@ -513,106 +422,44 @@ namespace SqlServerStandIn
                 default:
                     {
                         var b = v as byte[] ?? Encoding.Unicode.GetBytes((string)v);
-                        if (!c.Max) { w.Write((ushort)b.Length); w.Write(b); }
-                        else { w.Write((ulong)b.Length); if (b.Length > 0) { w.Write(b.Length); w.Write(b); } w.Write(0); }
+                        w.Write((ushort)b.Length); w.Write(b);
                         break;
                     }
             }
         }
 
-        // ---- parameters and bulk rows ----
+        // ---- parameters and bulk rows: intn, datetimen and nvarchar, the types the callers send ----
         static TI ReadTypeInfo(byte[] m, ref int p)
         {
             byte t = m[p++];
             switch (t)
             {
-                case 0x1F: return new TI(t, 0, 0, 0);
-                case 0x30: case 0x32: return new TI(t, 1, 0, 0);
-                case 0x34: return new TI(t, 2, 0, 0);
-                case 0x38: case 0x3A: case 0x3B: case 0x7A: return new TI(t, 4, 0, 0);
-                case 0x7F: case 0x3C: case 0x3D: case 0x3E: return new TI(t, 8, 0, 0);
-                case 0x26: case 0x68: case 0x6D: case 0x6E: case 0x6F: case 0x24: return new TI(t, m[p++], 0, 0);
-                case 0x6A: case 0x6C: case 0x37: case 0x3F: { var r = new TI(t, m[p], m[p + 1], m[p + 2]); p += 3; return r; }
-                case 0x28: return new TI(t, 3, 0, 0);
-                case 0x29: case 0x2A: case 0x2B: return new TI(t, 0, 0, m[p++]);
-                case 0xA5: case 0xAD: { int l = BitConverter.ToUInt16(m, p); p += 2; return new TI(t, l, 0, 0); }
-                case 0xA7: case 0xAF: case 0xE7: case 0xEF: { int l = BitConverter.ToUInt16(m, p); p += 2 + 5; return new TI(t, l, 0, 0); }
-                case 0x22: case 0x23: case 0x63: { int l = BitConverter.ToInt32(m, p); p += 4 + (t == 0x22 ? 0 : 5); return new TI(t, l, 0, 0); }
+                case 0x26: case 0x6F: return new TI(t, m[p++]);
+                case 0xE7: { int l = BitConverter.ToUInt16(m, p); p += 2 + 5; return new TI(t, l); }
                 default: throw new TSqlError(8009, $"Data type 0x{t:X2} is not supported by the stand-in.");
             }
         }
 
         static object ReadValue(TI ti, byte[] m, ref int p)
         {
-            int n; byte t = ti.Type;
-            switch (t)
-            {
-                case 0x1F: return null;
-                case 0x30: case 0x32: case 0x34: case 0x38: case 0x3A: case 0x3B: case 0x7A: case 0x7F: case 0x3C: case 0x3D: case 0x3E: n = ti.Len; break;
-                case 0xA5: case 0xAD: case 0xA7: case 0xAF: case 0xE7: case 0xEF:
-                    if (ti.Len == 0xFFFF)
-                    {
-                        if (BitConverter.ToUInt64(m, p) == ulong.MaxValue) { p += 8; return null; }
-                        p += 8; var ms = new MemoryStream();
-                        for (int c; (c = BitConverter.ToInt32(m, p)) != 0; p += c) { p += 4; ms.Write(m, p, c); }
-                        p += 4;
-                        return Decode(ti, ms.ToArray());
-                    }
-                    n = BitConverter.ToUInt16(m, p); p += 2; if (n == 0xFFFF) return null; break;
-                case 0x22: case 0x23: case 0x63: n = BitConverter.ToInt32(m, p); p += 4; if (n == -1) return null; break;
-                default: n = m[p++]; if (n == 0) return null; break;
-            }
+            int n;
+            if (ti.Type == 0xE7) { n = BitConverter.ToUInt16(m, p); p += 2; if (n == 0xFFFF) return null; }
+            else { n = m[p++]; if (n == 0) return null; }
             var b = new byte[n]; Array.Copy(m, p, b, 0, n); p += n;
-            return Decode(ti, b);
-        }
-
-        static object Decode(TI ti, byte[] b)
-        {
             switch (ti.Type)
             {
-                case 0xE7: case 0xEF: case 0x63: return Encoding.Unicode.GetString(b);
-                case 0xA7: case 0xAF: case 0x23: return Encoding.Latin1.GetString(b);
-                case 0xA5: case 0xAD: case 0x22: return b;
-                case 0x32: case 0x68: return b[0] != 0;
-                case 0x24: return new Guid(b).ToString();
-                case 0x3B: return (double)BitConverter.ToSingle(b);
-                case 0x3E: return BitConverter.ToDouble(b);
-                case 0x6D: return b.Length == 4 ? BitConverter.ToSingle(b) : BitConverter.ToDouble(b);
-                case 0x3C: case 0x7A: case 0x6E:
-                    return b.Length == 4 ? BitConverter.ToInt32(b) / 10000m : ((long)BitConverter.ToInt32(b, 0) << 32 | BitConverter.ToUInt32(b, 4)) / 10000m;
-                case 0x3A: case 0x3D: case 0x6F:
-                    return b.Length == 4 ? Epoch1900.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2))
-                                         : Epoch1900.AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
-                case 0x6A: case 0x6C: case 0x37: case 0x3F:
-                    {
-                        var mag = new BigInteger(b.AsSpan(1), isUnsigned: true);
-                        decimal d = (decimal)mag / (decimal)BigInteger.Pow(10, ti.Scale);
-                        return b[0] == 1 ? d : -d;
-                    }
-                case 0x28: return DateTime.MinValue.AddDays(b[0] | b[1] << 8 | b[2] << 16);
-                case 0x29: case 0x2A: case 0x2B:
-                    {
-                        int tl = ti.Type == 0x29 ? b.Length : b.Length - 3 - (ti.Type == 0x2B ? 2 : 0);
-                        long units = 0; for (int i = tl - 1; i >= 0; i--) units = units << 8 | b[i];
-                        var time = TimeSpan.FromTicks(units * (long)Math.Pow(10, 7 - ti.Scale));
-                        if (ti.Type == 0x29) return time;
-                        var d = DateTime.MinValue.AddDays(b[tl] | b[tl + 1] << 8 | b[tl + 2] << 16) + time;
-                        return ti.Type == 0x2B ? d.AddMinutes(BitConverter.ToInt16(b, tl + 3)) : d;
-                    }
+                case 0xE7: return Encoding.Unicode.GetString(b);
+                case 0x6F: return Epoch1900.AddDays(BitConverter.ToInt32(b, 0)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(b, 4) / 0.3));
                 default:   // whole numbers
                     long v = 0; for (int i = b.Length - 1; i >= 0; i--) v = v << 8 | b[i];
                     return b.Length switch { 1 => (long)b[0], 2 => (long)(short)v, 4 => (long)(int)v, _ => v };
             }
         }
 
-        /// <summary>A TDS value as SQLite stores it: dates as yyyy-MM-dd HH:mm:ss text, bits and whole decimals as integers.</summary>
+        /// <summary>A TDS value as SQLite stores it: dates as yyyy-MM-dd HH:mm:ss text.</summary>
         static object ToSqlite(object v) => v switch
         {
             DateTime d => TSql.Fmt(d),
-            bool b => b ? 1L : 0L,
-            decimal m => m == Math.Truncate(m) && Math.Abs(m) < long.MaxValue ? (object)(long)m : (double)m,
-            float f => (double)f,
-            TimeSpan t => t.ToString(@"hh\:mm\:ss", CultureInfo.InvariantCulture),
             string s => TSql.DateText(s) ?? s,
             _ => v,
         };
@@ -635,7 +482,6 @@ namespace SqlServerStandIn
                         {
                             p += 6;   // user type, flags
                             var ti = ReadTypeInfo(m, ref p);
-                            if (ti.Type == 0x22 || ti.Type == 0x23 || ti.Type == 0x63) p += 2 + BitConverter.ToUInt16(m, p) * 2;   // table name
                             string name = Encoding.Unicode.GetString(m, p + 1, m[p] * 2); p += 1 + m[p] * 2;
                             cols.Add((ti, name));
                         }
@@ -653,7 +499,6 @@ namespace SqlServerStandIn
                     else throw new TSqlError(4815, $"Unexpected token 0x{tok:X2} in bulk-load data.");
                 }
                 if (began) Sql("COMMIT");
-                if (Program.Trace) Console.Error.WriteLine($"[{spid}] bulk load into {bulkTable}: {n} rows");
                 Done(0xFD, Count, 0xC3, n);
             }
             catch (Exception e)
