@@ -197,11 +197,7 @@ namespace EmployeeCheckIn
         }
         public string cutrfid(string s)
         {
-
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
-            return aSplit[0].Trim();
+            return cutEMP(s).Trim();
         }
         public byte[] Encrypt(string s)
         {

@@ -128,25 +128,30 @@ public sealed class Browser
 
     /// <summary>Posts the current page back with its hidden inputs and the given fields.
     /// Field names are matched to the page's input names by their last segment.</summary>
-    public string Post(params (string name, string value)[] fields)
-    {
-        var form = HiddenInputs();
-        foreach (var (name, value) in fields) form[FullName(name)] = value;
-        var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value.Replace("&amp;", "&");
-        var url = new Uri(Url, action == "" ? Url.AbsolutePath : action);
-        return Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(form) });
-    }
+    public string Post(params (string name, string value)[] fields) =>
+        Send(new HttpRequestMessage(HttpMethod.Post, Action()) { Content = new FormUrlEncodedContent(Form(fields)) });
 
     /// <summary>Posts a multipart form, for file uploads.</summary>
     public string PostFile(string fileField, string fileName, byte[] data, params (string name, string value)[] fields)
     {
         var content = new MultipartFormDataContent();
+        foreach (var kv in Form(fields)) content.Add(new StringContent(kv.Value), kv.Key);
+        content.Add(new ByteArrayContent(data), FullName(fileField), fileName);
+        return Send(new HttpRequestMessage(HttpMethod.Post, Action()) { Content = content });
+    }
+
+    /// <summary>The page's hidden inputs with the given fields set.</summary>
+    Dictionary<string, string> Form((string name, string value)[] fields)
+    {
         var form = HiddenInputs();
         foreach (var (name, value) in fields) form[FullName(name)] = value;
-        foreach (var kv in form) content.Add(new StringContent(kv.Value), kv.Key);
-        content.Add(new ByteArrayContent(data), FullName(fileField), fileName);
+        return form;
+    }
+
+    Uri Action()
+    {
         var action = Regex.Match(Html, "<form[^>]*action=\"([^\"]*)\"").Groups[1].Value.Replace("&amp;", "&");
-        return Send(new HttpRequestMessage(HttpMethod.Post, new Uri(Url, action)) { Content = content });
+        return new Uri(Url, action == "" ? Url.AbsolutePath : action);
     }
 
     /// <summary>Triggers an AutoPostBack field or a LinkButton through __EVENTTARGET.</summary>
