@@ -108,6 +108,7 @@ namespace EmployeeCheckIn
             {
                 myCommand.Connection.Close();
                 myCommand.Connection.Dispose();
+                throw;
             }
             myCommand.Connection.Close();
             myCommand.Connection.Dispose();
@@ -133,7 +134,7 @@ namespace EmployeeCheckIn
         {
             DataTable dtt = new DataTable();
             //นำ U ไปเก้ รหัสใน database
-            string sql = "select * from TBL_LOG_IN Where user_name like @user_name; ";
+            string sql = "select * from TBL_LOG_IN Where user_name = @user_name; ";
             SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
             da.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);

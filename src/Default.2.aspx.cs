@@ -20,7 +20,6 @@ namespace EmployeeCheckIn
 
             if (!IsPostBack)
             {
-                Session.Clear();
                 if (Session["User"] != null)
                 {
                     lbResponse.Text = Session["User"].ToString();
@@ -28,6 +27,7 @@ namespace EmployeeCheckIn
                     lbWarning.Text = "คุณยังไมได้ออดจากระบบ";
                     lbWarning.ForeColor = ColorTranslator.FromHtml("black");
                 }
+                Session.Clear();
             }
 
         }

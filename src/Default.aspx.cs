@@ -14,6 +14,7 @@ namespace EmployeeCheckIn
     {
         protected void Page_Load(object sender, EventArgs e)
         {
+            AdminLogin_Load(sender, e);
             if (!IsPostBack)
             {
                 Session.Clear();
@@ -25,7 +26,6 @@ namespace EmployeeCheckIn
             DataTable tod = new SerchDB().timeofdate();
             HidMinute.Value = tod.Rows[0]["TIME_OF_LATE"].ToString();
             HidTIME_OF_WORK.Value = tod.Rows[0]["TIME_OF_START"].ToString();
-            AdminLogin_Load(sender, e);
         }
         protected void TextBox1_TextChanged(object sender, EventArgs e)
         {

@@ -106,7 +106,7 @@ namespace EmployeeCheckIn
             {
                 cmdsql.Connection.Close();
                 cmdsql.Connection.Dispose();
-
+                throw;
             }
             cmdsql.Connection.Close();
             cmdsql.Connection.Dispose();
@@ -238,6 +238,7 @@ namespace EmployeeCheckIn
             {
                 cmdsql.Connection.Close();
                 cmdsql.Connection.Dispose();
+                throw;
             }
             cmdsql.Connection.Close();
             cmdsql.Connection.Dispose();
@@ -265,7 +266,7 @@ namespace EmployeeCheckIn
         public DataTable GetUserNameInDb(string U) //select เช็คว่าในdb มี user ที่พิมพ์ซ้ำหรือไม่
         {
             DataTable dt = new DataTable();
-            string select = "select * from TBL_LOG_IN Where user_name like @user_name; ";
+            string select = "select * from TBL_LOG_IN Where user_name = @user_name; ";
             
             SqlConnection con = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da1 = new SqlDataAdapter(select, con);

@@ -88,7 +88,7 @@ namespace EmployeeCheckIn
             }
             catch (Exception)
             {
-                dt = new DateTime(year, month, day);
+                dt = new DateTime(1111, 1, 1);
             }
 
             return dt;

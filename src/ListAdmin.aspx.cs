@@ -82,7 +82,7 @@ namespace EmployeeCheckIn
             gvAdminDetail.DataBind();
 
 
-            if (dt == null)
+            if (dt == null || dt.Rows.Count == 0)
             {
                 lbNotFound.Visible = true;
 
@@ -113,7 +113,7 @@ namespace EmployeeCheckIn
             catch (Exception)
             {
 
-                dt = new DateTime(d3, d2, d1);
+                dt = new DateTime(1111, 1, 1);
             }
 
             return dt;
@@ -312,7 +312,7 @@ namespace EmployeeCheckIn
 
                 myCommand.Connection.Close();
                 myCommand.Connection.Dispose();
-
+                throw;
             }
             finally
             {
@@ -390,9 +390,13 @@ namespace EmployeeCheckIn
             {
 
 
+                if (Session["User"] == null || Session["Pass"] == null)
+                {
+                    Response.Redirect("Default.aspx");
+                }
                 int i = Convert.ToInt32(e.CommandArgument.ToString());
                 string ad = i.ToString();
-                string id = Session["Index_id"].ToString();
+                string id = Convert.ToString(Session["Index_id"]);
 
 
                 if (id == ad)
@@ -519,7 +523,7 @@ namespace EmployeeCheckIn
                     "attachment;filename=" + "ListAdmin.xls");
                     Response.Charset = "";
                     //กำหนดชนิดข้อมูลเป็น Excel
-                    Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+                    Response.ContentType = "application/vnd.ms-excel";
                     StringWriter sw = new StringWriter();
                     HtmlTextWriter htw = new HtmlTextWriter(sw);
 
@@ -530,9 +534,9 @@ namespace EmployeeCheckIn
 
                     gvAdminDetail.DataSource = dt;
                     gvAdminDetail.Columns[gvAdminDetail.HeaderRow.Cells.Count - 1].Visible = false;
+                    gvAdminDetail.AllowPaging = false;
                     gvAdminDetail.DataBind();
 
-                    gvAdminDetail.AllowPaging = false;
                     gvAdminDetail.HeaderRow.Style.Add("background-color", "#FFFFFF");
                     for (int i = 0; i < gvAdminDetail.HeaderRow.Cells.Count; i++)
                     {

@@ -130,7 +130,7 @@ namespace EmployeeCheckIn
             catch (Exception)
             {
 
-                DateTime dt = new DateTime(year, month, day);
+                DateTime dt = new DateTime(1111, 1, 1);
                 return dt;
 
             }

@@ -30,6 +30,10 @@ namespace EmployeeCheckIn
             {
                 if (IsPostBack == false)
                 {
+                    if (Session["AdminEdit_id"] == null)
+                    {
+                        Response.Redirect("ListAdmin.aspx");
+                    }
                     Session["updateadmin"] = null;
                     i = Convert.ToInt32(Session["AdminEdit_id"].ToString());
                     dataGridDetail(i);
@@ -146,6 +150,7 @@ namespace EmployeeCheckIn
             {
                 myCommand.Connection.Close();
                 myCommand.Connection.Dispose();
+                throw;
             }
             myCommand.Connection.Close();
             myCommand.Connection.Dispose();
@@ -164,7 +169,7 @@ namespace EmployeeCheckIn
         {
             DataTable dtt = new DataTable();
             //นำ U ไปเก้ รหัสใน database
-            String sql = "select * from TBL_LOG_IN Where user_name like @user_name; ";
+            String sql = "select * from TBL_LOG_IN Where user_name = @user_name; ";
 
             SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
@@ -221,7 +226,7 @@ namespace EmployeeCheckIn
                 }
                 if (a != null && a.Rows.Count > 0)
                 {
-                    if (U == NowUserDB)
+                    if (String.Equals(U, NowUserDB, StringComparison.OrdinalIgnoreCase))
                     {
                         jumpnext = true;
                     }

@@ -112,6 +112,10 @@ public class AdminTests
         b.Post(("txtNameAdmin", "nobody-h3"), ("txtStDate", ""), ("txtEnDate", ""), ("Button1", "x"));
         Assert.True(Shown(b, "lbNotFound"));
         Assert.False(Shown(b, "lbWarn"));
+
+        // A day its month lacks falls back to 1/1/1111 instead of failing the page.
+        b.Post(("txtNameAdmin", ""), ("txtStDate", "31/04/2562"), ("txtEnDate", "30/06/2562"), ("Button1", "x"));
+        Assert.Equal(new[] { "h3lsta", "h3lstb" }, Regex.Matches(b.Html, "<td>(h3lst[^<]*)</td>").Select(m => m.Groups[1].Value));
     }
 
     [Fact]
@@ -144,6 +148,14 @@ public class AdminTests
         Assert.Contains("ลบข้อมูลเรียบร้อยแล้ว", b.Html);
         Assert.Null(Column("USER_NAME", 3010));
         Assert.DoesNotContain("<td>h3gone</td>", b.Get("ListAdmin.aspx"));
+
+        // After the session has ended the list deletes nothing and goes to sign-in.
+        AddAdmin(3016, "h3kept", "H3Kept", DateTime.Today);
+        b.Get("ListAdmin.aspx");
+        b.EndSession();
+        b.Post((b.RowButton("<td>h3kept</td>", "btDelete"), "x"));
+        Assert.EndsWith("/Default.aspx", b.Url.AbsolutePath);
+        Assert.Equal("h3kept", Column("USER_NAME", 3016));
     }
 
     [Fact]
@@ -182,6 +194,12 @@ public class AdminTests
         Assert.Equal(2, site.Scalar("select ADMIN_STATUS_ID from TBL_LOG_IN where USER_NAME = 'h3newbie'"));
         Assert.Contains("<td>h3newbie</td>", b.Get("ListAdmin.aspx"));
         Assert.Equal("Malee", site.Browser().SignIn("h3newbie", "newbie123").Text("lbName"));
+
+        // Another admin takes the same new ID first: the save fails instead of claiming success.
+        b.Get("CreateAdmin.aspx");
+        AddAdmin(int.Parse(b.Value("hdf_AdminID")), "h3first", "H3First", DateTime.Today);
+        b.Post(("txtUserName", "h3second"), ("txtPassWord", "second123"), ("txtConfirmPass", "second123"), ("txtFirstName", "Second"), ("txtLastname", "Dee"), ("txtPhone", "0800000002"), ("btCreatAddminOK", "x"));
+        Assert.DoesNotContain("สร้างผู้ดูแลเรียบร้อยแล้ว", b.Html);
     }
 
     [Fact]
@@ -207,5 +225,12 @@ public class AdminTests
         Assert.Contains("แก้ไขข้อมูลเรียบร้อยแล้ว", b.Html);
         Assert.Equal("h3target|Changed|Last|0822222222|3|1|h3editor",
             string.Join("|", new[] { "USER_NAME", "ADMIN_NAME", "ADMIN_LASTNAME", "ADMIN_PHONE", "ADMIN_TITLE", "ADMIN_STATUS_ID", "UPDATE_BY" }.Select(c => Column(c, 3015))));
+
+        // A stored name with capitals, shown lower-cased, is still the record's own name.
+        AddAdmin(3017, "H3Caps", "H3Caps", new DateTime(2020, 3, 5));
+        b.Get("ListAdmin.aspx");
+        b.Post((b.RowButton("<td>H3Caps</td>", "btEdit"), "x"));
+        b.Post(("txtUserName", b.Value("txtUserName")), ("txtName", "Capped"), ("txtLastname", "Tester"), ("txtPhone", "0811111111"), ("rblTitleAdmin", "1"), ("ddlAdminStatus", "2"), ("btSumit", "x"));
+        Assert.Equal("Capped", Column("ADMIN_NAME", 3017));
     }
 }

@@ -107,16 +107,20 @@ public class SiteCollection : ICollectionFixture<Site> { }
 public sealed class Browser
 {
     readonly HttpClient http;
+    readonly CookieContainer cookies = new CookieContainer();
     public string Html { get; private set; } = "";
     public Uri Url { get; private set; }
     public HttpResponseMessage Response { get; private set; }
 
     public Browser(string baseUrl)
     {
-        http = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(3) };
+        http = new HttpClient(new HttpClientHandler { CookieContainer = cookies, AllowAutoRedirect = true }) { BaseAddress = new Uri(baseUrl), Timeout = TimeSpan.FromMinutes(3) };
     }
 
     public string Get(string path) => Send(new HttpRequestMessage(HttpMethod.Get, path));
+
+    /// <summary>Drops the session cookie, as when the session has expired; the page stays to post back.</summary>
+    public void EndSession() { foreach (Cookie c in cookies.GetAllCookies()) c.Expired = true; }
 
     /// <summary>Signs in as the seeded admin on Default.aspx.</summary>
     public Browser SignIn(string user = "admin", string pass = "admin1234")
