@@ -134,6 +134,7 @@ namespace EmployeeCheckIn
             {
                 command.Connection.Close();
                 command.Connection.Dispose();
+                throw;
             }
             command.Connection.Close();
             command.Connection.Dispose();
@@ -176,6 +177,7 @@ namespace EmployeeCheckIn
             {
                 command.Connection.Close();
                 command.Connection.Dispose();
+                throw;
             }
             command.Connection.Close();
             command.Connection.Dispose();

@@ -72,6 +72,7 @@ namespace EmployeeCheckIn
             {
                 command.Connection.Close();
                 command.Connection.Dispose();
+                throw;
             }
             command.Connection.Close();
             command.Connection.Dispose();
@@ -137,6 +138,7 @@ namespace EmployeeCheckIn
             {
                 command.Connection.Close();
                 command.Connection.Dispose();
+                throw;
             }
             command.Connection.Close();
             command.Connection.Dispose();
@@ -146,12 +148,12 @@ namespace EmployeeCheckIn
 
             string checkin = AfterTime.ToString("yyyy-MM-dd HH:mm:ss", new System.Globalization.CultureInfo("en-US"));
             string checkout = CheckOutEd.ToString("yyyy-MM-dd HH:mm:ss", new System.Globalization.CultureInfo("en-US"));
-            string linecheckin = BeforTime.ToString("yyyy-MM-dd HH:mm:ss", new System.Globalization.CultureInfo("en-US"));
+            string linecheckin = BeforTime.ToString("yyyy-MM-dd HH:mm", new System.Globalization.CultureInfo("en-US"));
 
             string mySql = @"UPDATE TBL_CHECK_IN SET  CHECK_IN=@CHECK_IN
                                                         ,CHECK_OUT= @Check_out
                                                         ,LATE_TIME=@EDLATE_TIME
-                                    where EMP_ID in (@EMP_ID) and CHECK_IN in (@LINE_CHECK_IN)";
+                                    where EMP_ID in (@EMP_ID) and CHECK_IN BETWEEN @LINE_CHECK_IN and @LINE_CHECK_IN_END";
 
             SqlCommand command = new SqlCommand();
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
@@ -164,6 +166,7 @@ namespace EmployeeCheckIn
             command.Parameters.AddWithValue("@EDLATE_TIME", LateTimes);
             command.Parameters.AddWithValue("@EMP_ID", ID);
             command.Parameters.AddWithValue("@LINE_CHECK_IN", linecheckin);
+            command.Parameters.AddWithValue("@LINE_CHECK_IN_END", linecheckin + ":59.997");
             try
             {
                 command.Connection.Open();
@@ -173,6 +176,7 @@ namespace EmployeeCheckIn
             {
                 command.Connection.Close();
                 command.Connection.Dispose();
+                throw;
             }
             command.Connection.Close();
             command.Connection.Dispose();
@@ -182,7 +186,7 @@ namespace EmployeeCheckIn
             string In = Check_IN.ToString("yyyy-MM-dd HH:mm", new System.Globalization.CultureInfo("en-US"));
 
             string mySql = @"delete TBL_CHECK_IN 
-                               where check_in =@CHECK_IN and EMP_ID = (@EMP_ID)";
+                               where check_in BETWEEN @CHECK_IN and @CHECK_IN_END and EMP_ID = (@EMP_ID)";
 
             SqlCommand command = new SqlCommand();
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
@@ -191,6 +195,7 @@ namespace EmployeeCheckIn
             command.CommandType = System.Data.CommandType.Text;
             command.CommandText = mySql;
             command.Parameters.AddWithValue("@CHECK_IN", In);
+            command.Parameters.AddWithValue("@CHECK_IN_END", In + ":59.997");
             command.Parameters.AddWithValue("@EMP_ID", ID);
             try
             {
@@ -201,6 +206,7 @@ namespace EmployeeCheckIn
             {
                 command.Connection.Close();
                 command.Connection.Dispose();
+                throw;
             }
             command.Connection.Close();
             command.Connection.Dispose();

@@ -91,8 +91,7 @@ namespace EmployeeCheckIn
 
         /// <summary>
         /// Accepts only '/' separators, unlike the version on ShowDataEmp. A year above 2300 is
-        /// reduced by 543. On failure it shows the hint on lbStdate and builds the date from the
-        /// parsed parts or the 1/1/1111 defaults.
+        /// reduced by 543. On failure it shows the hint on lbStdate and returns 1/1/1111.
         /// </summary>
         public DateTime ConvestToDate(String s)
         {
@@ -117,7 +116,7 @@ namespace EmployeeCheckIn
                 lbStdate.Text = "*รูปแบบ วว/ดด/ปปปป";
                 lbStdate.Visible = true;
                 lbStdate.Text = "*รูปแบบ วว/ดด/ปปปป";
-                result = new DateTime(year, mo, day);
+                result = new DateTime(1111, 1, 1);
 
             }
             
@@ -125,8 +124,7 @@ namespace EmployeeCheckIn
         }
 
         /// <summary>
-        /// True when the text splits on '/' into at least three integers. Day and month ranges are
-        /// not checked.
+        /// True when the text splits on '/' into at least three integers that make a real date.
         /// </summary>
         public bool CheckConvestToDate(String s)
         {
@@ -148,6 +146,7 @@ namespace EmployeeCheckIn
                     year -= 543;
 
                 }
+                new DateTime(year, mo, day);
                 result = true;
             }catch(Exception)
             {
@@ -455,6 +454,9 @@ namespace EmployeeCheckIn
                             try
                             {
                                 string fileName = Path.GetFileName(upfPicture.FileName);
+                                // The employee ID keeps photos with the same client file name apart. With
+                                // no file the name stays empty, so the save below fails to the logo.
+                                if (fileName != "") fileName = emp.ID + "_" + fileName;
                                 string basePath = Path.GetFullPath(savepath);
                                 string fullPath = Path.GetFullPath(Path.Combine(basePath, fileName));
                                 // Rejects names that would resolve outside the Immages folder.

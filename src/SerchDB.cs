@@ -210,7 +210,7 @@ namespace EmployeeCheckIn
             // LATE_TIME fall into none of the counts. MoneyTotal fines only the minutes past the
             // @LateTime allowance: with @LateTime 5 and @LateMoney 10, a row with LATE_TIME 12
             // adds (12 - 5) * 10 = 70 and a row with LATE_TIME 4 adds 0.
-            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME],Convert(datetime,MIN(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MinDay,CONVERT(DATETIME,MAX(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MaxDay 
+            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME],Convert(datetime,CONVERT(varchar(10),MIN(DATEADD(Year,0,CHECK_IN)),101)) as MinDay,CONVERT(DATETIME,CONVERT(varchar(10),MAX(DATEADD(Year,0,CHECK_IN)),101)) as MaxDay 
                     ,SUM(CASE WHEN LATE_TIME = '0'THEN 1 ELSE 0 END) as Sum_Punctua,SUM(CASE WHEN LATE_TIME >= '1' THEN 1 ELSE 0 END) As Sum_LateDay
                     ,SUM(CASE WHEN LATE_TIME >= '0' THEN 1 ELSE 0 END) As Sum_Day,SUM(LATE_TIME)AS SUM_LATETIME,SUM(CASE WHEn LATE_TIME > @LateTime THEN (LATE_TIME - @LateTime)*@LateMoney ELSE 0 END ) As MoneyTotal 
                     FROM TBL_CHECK_IN INNER JOIN EMPLOYEE on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID 
@@ -241,7 +241,7 @@ namespace EmployeeCheckIn
         {
 
             // Same totals as GviewSum but over every check-in row, with no date limit.
-            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME],Convert(datetime,MIN(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MinDay,CONVERT(DATETIME,MAX(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MaxDay 
+            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME],Convert(datetime,CONVERT(varchar(10),MIN(DATEADD(Year,0,CHECK_IN)),101)) as MinDay,CONVERT(DATETIME,CONVERT(varchar(10),MAX(DATEADD(Year,0,CHECK_IN)),101)) as MaxDay 
                     ,SUM(CASE WHEN LATE_TIME = '0'THEN 1 ELSE 0 END) as Sum_Punctua,SUM(CASE WHEN LATE_TIME >= '1' THEN 1 ELSE 0 END) As Sum_LateDay
                     ,SUM(CASE WHEN LATE_TIME >= '0' THEN 1 ELSE 0 END) As Sum_Day,SUM(LATE_TIME)AS SUM_LATETIME,SUM(CASE WHEn LATE_TIME > @LateTime THEN (LATE_TIME - @LateTime)*@LateMoney ELSE 0 END ) As MoneyTotal 
                     FROM TBL_CHECK_IN INNER JOIN EMPLOYEE on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID 
@@ -268,7 +268,7 @@ namespace EmployeeCheckIn
 
             // Same totals as GviewSum for every employee with rows in the date range, ordered by
             // EMP_ID.
-            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME],Convert(datetime,MIN(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MinDay,CONVERT(DATETIME,MAX(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MaxDay 
+            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],[EMP_LASTNAME],Convert(datetime,CONVERT(varchar(10),MIN(DATEADD(Year,0,CHECK_IN)),101)) as MinDay,CONVERT(DATETIME,CONVERT(varchar(10),MAX(DATEADD(Year,0,CHECK_IN)),101)) as MaxDay 
                     ,SUM(CASE WHEN LATE_TIME = '0'THEN 1 ELSE 0 END) as Sum_Punctua,SUM(CASE WHEN LATE_TIME >= '1' THEN 1 ELSE 0 END) As Sum_LateDay
                     ,SUM(CASE WHEN LATE_TIME >= '0' THEN 1 ELSE 0 END) As Sum_Day,SUM(LATE_TIME)AS SUM_LATETIME,SUM(CASE WHEn LATE_TIME > @LateTime THEN (LATE_TIME - @LateTime)*@LateMoney ELSE 0 END ) As MoneyTotal 
                     FROM TBL_CHECK_IN INNER JOIN EMPLOYEE on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID 
@@ -298,7 +298,7 @@ namespace EmployeeCheckIn
             // Same totals over all rows and all employees. The column order differs from the other
             // summaries, with EMP_LASTNAME after MaxDay, so code that reads these columns by
             // position must allow for it.
-            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],Convert(datetime,MIN(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MinDay,CONVERT(DATETIME,MAX(CONVERT(varchar(10),DATEADD(Year,0,CHECK_IN),101))) as MaxDay,[EMP_LASTNAME]
+            string strSQL = @"SELECT TBL_CHECK_IN.[EMP_ID],[EMP_CODE],[EMP_FIRSTNAME],Convert(datetime,CONVERT(varchar(10),MIN(DATEADD(Year,0,CHECK_IN)),101)) as MinDay,CONVERT(DATETIME,CONVERT(varchar(10),MAX(DATEADD(Year,0,CHECK_IN)),101)) as MaxDay,[EMP_LASTNAME]
                     ,SUM(CASE WHEN LATE_TIME = '0'THEN 1 ELSE 0 END) as Sum_Punctua,SUM(CASE WHEN LATE_TIME >= '1' THEN 1 ELSE 0 END) As Sum_LateDay
                     ,SUM(CASE WHEN LATE_TIME >= '0' THEN 1 ELSE 0 END) As Sum_Day,SUM(LATE_TIME)AS SUM_LATETIME,SUM(CASE WHEn LATE_TIME > @LateTime THEN (LATE_TIME - @LateTime)*@LateMoney ELSE 0 END ) As MoneyTotal 
                     FROM TBL_CHECK_IN INNER JOIN EMPLOYEE on	EMPLOYEE.EMP_ID = TBL_CHECK_IN.EMP_ID 
@@ -442,9 +442,7 @@ namespace EmployeeCheckIn
             comm.CommandType = CommandType.Text;
             comm.CommandText = sqlStr;
 
-            // Any database error is swallowed and the caller gets no sign that the delete failed.
-            // The connection is then closed and disposed a second time after the catch, which
-            // SqlConnection accepts without error.
+            // A database error closes the connection and goes on to the caller.
             try
             {
                 comm.Connection.Open();
@@ -454,6 +452,7 @@ namespace EmployeeCheckIn
             {
                 comm.Connection.Close();
                 comm.Connection.Dispose();
+                throw;
             }
             comm.Connection.Close();
             comm.Connection.Dispose();
@@ -474,8 +473,7 @@ namespace EmployeeCheckIn
             comm.CommandType = CommandType.Text;
             comm.CommandText = sqlStr;
 
-            // As in ClearNull, a failure is swallowed, so the caller cannot tell if the table was
-            // actually emptied.
+            // As in ClearNull, a failure goes on to the caller.
             try
             {
                 comm.Connection.Open();
@@ -485,6 +483,7 @@ namespace EmployeeCheckIn
             {
                 comm.Connection.Close();
                 comm.Connection.Dispose();
+                throw;
             }
             comm.Connection.Close();
             comm.Connection.Dispose();

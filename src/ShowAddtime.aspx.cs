@@ -39,6 +39,8 @@ namespace EmployeeCheckIn
         public void cleartext() // หลังจาก add ค่าแล้ว ทำการเคลียค่าออก
         {
             DropDownList1.SelectedValue = "1";
+            DropDownList2.SelectedValue = DropDownList1.SelectedValue;
+            HiddenField1.Value = DropDownList1.SelectedValue;
             TextBox2.Text = "";
             txt_InTime.Text = "";
             txt_OutTime.Text = "";
@@ -91,15 +93,17 @@ namespace EmployeeCheckIn
                     using (OleDbCommand cmd = new OleDbCommand(pathToExcelFile, conn))
                     {
                         OleDbDataReader dr = cmd.ExecuteReader();
-                        SqlBulkCopy bulkcopy = new SqlBulkCopy(sqlDBConnectionString);
-                        bulkcopy.DestinationTableName = sTableName;
-                        do
+                        using (SqlBulkCopy bulkcopy = new SqlBulkCopy(sqlDBConnectionString))
                         {
+                            bulkcopy.DestinationTableName = sTableName;
+                            do
+                            {
+                                bulkcopy.WriteToServer(dr);
+                            }
+                            while (dr.Read());
+
                             bulkcopy.WriteToServer(dr);
                         }
-                        while (dr.Read());
-
-                        bulkcopy.WriteToServer(dr);
                         lbwarn.Text = "เพิ่มข้อมูลสำเร็จ";
                     }
                 }
@@ -115,9 +119,15 @@ namespace EmployeeCheckIn
            
         string filePath = Path.Combine(Server.MapPath("~/App_Data/"), Guid.NewGuid().ToString("N") + Path.GetExtension(Path.GetFileName(FileUpload_Excel.FileName))); //เลือก path จัดเก็บ + ชื่อไฟล์
         FileUpload_Excel.SaveAs(filePath); // เซฟ path ไฟล์
-        Excel_import_2003(filePath); // อ่านไฟล์
-        ImportExcal(); // user เลือกไฟล์ หลังจาก import tobsql แล้ว ให้ทำงานต่อ 
-        File.Delete(filePath);
+        try
+        {
+            Excel_import_2003(filePath); // อ่านไฟล์
+            ImportExcal(); // user เลือกไฟล์ หลังจาก import tobsql แล้ว ให้ทำงานต่อ 
+        }
+        finally
+        {
+            File.Delete(filePath);
+        }
 
         
         }

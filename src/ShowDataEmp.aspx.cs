@@ -83,8 +83,7 @@ namespace EmployeeCheckIn
         /// <summary>
         /// Parses day, month and year, trying '-' first and then '/'. A year above 2300 is taken as
         /// Buddhist: 15/08/2563 gives 2020-08-15. On failure it writes the format hint into
-        /// txtEMP_START_DATE and builds the date from whatever was parsed so far. The defaults are
-        /// 1/1/1111.
+        /// txtEMP_START_DATE and returns 1/1/1111.
         /// </summary>
         public DateTime ConvestToDate(String s)
         {
@@ -122,7 +121,7 @@ namespace EmployeeCheckIn
                 this.txtEMP_START_DATE.Text = "*รูปแบบ วว/ดด/ปปปป";
                 this.txtEMP_START_DATE.Visible = true;
                 this.txtEMP_START_DATE.Text = "*รูปแบบ วว/ดด/ปปปป";
-                result = new DateTime(year, mo, day);
+                result = new DateTime(1111, 1, 1);
             }
 
             return result;

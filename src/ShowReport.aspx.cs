@@ -54,12 +54,12 @@ namespace EmployeeCheckIn
             Response.Buffer = true;
             Response.AddHeader("content-disposition", "attachment;filename=Report.xls");
             Response.Charset = "";
-            Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+            Response.ContentType = "application/vnd.ms-excel";
             StringWriter stringWrite = new StringWriter();
             HtmlTextWriter htmlWrite = new HtmlTextWriter(stringWrite);
             GridView2.DataSource = dt;
-            GridView2.DataBind();
             GridView2.AllowPaging = false;
+            GridView2.DataBind();
 
             GridView2.HeaderRow.Style.Add("background-color", "#FFFFFF");
             for (int i = 0; i < GridView2.HeaderRow.Cells.Count; i++)
@@ -99,7 +99,7 @@ namespace EmployeeCheckIn
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            if (GridView2.Visible == true)
+            if (GridView2.Visible == true && Session["GridViewDataSource"] != null)
             {
                 GridView2Excal((DataTable)Session["GridViewDataSource"]);
                 lb_warn.Visible = false;

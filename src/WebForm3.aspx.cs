@@ -384,13 +384,13 @@ namespace EmployeeCheckIn
             Response.AddHeader("content-disposition",
              "attachment;filename=ExportTime.xls");
             Response.Charset = "";
-            Response.ContentType = "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
+            Response.ContentType = "application/vnd.ms-excel";
             StringWriter sw = new StringWriter();
             HtmlTextWriter htm = new HtmlTextWriter(sw);
             GridView1.DataSource = dt;
             GridView1.Columns[GridView1.HeaderRow.Cells.Count - 1].Visible = false;
-            GridView1.DataBind();
             GridView1.AllowPaging = false;
+            GridView1.DataBind();
             //Change the Header Row back to white color
             GridView1.HeaderRow.Style.Add("background-color", "#FFFFFF");
             //Applying stlye to gridview header cells
@@ -454,6 +454,10 @@ namespace EmployeeCheckIn
             }
             if (e.CommandName == "cmdDel")
             {
+                if (Session["User"] == null || Session["Pass"] == null)
+                {
+                    Response.Redirect("Default.aspx");
+                }
                 CutString cs = new CutString();
                 int Emp_Code = Convert.ToInt32(cs.cutEMP(e.CommandArgument.ToString()));
                 DateTime dt = cs.dtm(cs.cutDate(e.CommandArgument.ToString()), cs.cutCheckIn(e.CommandArgument.ToString()));

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -88,6 +89,17 @@ public class AttendanceTests
         b.Post((b.RowButton("08:42", "btSum"), "x"));
         Assert.EndsWith("/ShowReport.aspx", b.Url.AbsolutePath);
         Assert.Contains(row, Flat(b));
+
+        // First and last days are compared as dates, across a new year.
+        int y = Employee(9508, "RPT9508", "Year");
+        AddCheckIn(y, "2018-12-28 08:30:00", "2018-12-28 17:00:00", 0);
+        AddCheckIn(y, "2019-01-03 08:30:00", "2019-01-03 17:00:00", 0);
+        foreach (var (from, to) in new[] { ("", ""), ("01/12/2018", "31/01/2019") })
+        {
+            b.Get("WebForm3.aspx");
+            Search(b, from, to, "RPT9508", "Button2");
+            Assert.Contains("<td>RPT9508</td><td>Year</td><td>Test</td><td>28/12/2018</td><td>03/01/2019</td>", Flat(b));
+        }
     }
 
     [Fact]
@@ -109,6 +121,14 @@ public class AttendanceTests
         Assert.Contains("Report.xls", b.Response.Content.Headers.ContentDisposition.ToString());
         Assert.Contains("<td>XLS9503</td>", b.Html);
         Assert.Contains("<td>100</td>", b.Html);
+
+        // The report page posted back after the session has ended has no table to export.
+        b.Get("WebForm3.aspx");
+        Search(b, "", "", "XLS9503", "Button2");
+        b.EndSession();
+        b.Post(("Button1", "x"));
+        Assert.Equal(HttpStatusCode.OK, b.Response.StatusCode);
+        Assert.Equal("ไม่พบข้อมูล", b.Text("lb_warn"));
     }
 
     [Fact]
@@ -147,6 +167,19 @@ public class AttendanceTests
         Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
         Assert.Equal(1, Rows(b, "DEL9505"));
         Assert.DoesNotContain("08:31", b.Html);
+
+        // A row stored with seconds goes by the minute the grid shows.
+        AddCheckIn(id, "2019-06-05 08:33:25", null, 3);
+        Search(b, "", "", "DEL9505");
+        b.Post((b.RowButton("08:33", "btDel"), "x"));
+        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
+
+        // After the session has ended the grid deletes nothing.
+        Search(b, "", "", "DEL9505");
+        b.EndSession();
+        b.Post((b.RowButton("08:10", "btDel"), "x"));
+        Assert.EndsWith("/Default.aspx", b.Url.AbsolutePath);
+        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
     }
 
     [Fact]
@@ -164,6 +197,16 @@ public class AttendanceTests
 
         b.Post(("TextBox_ID", id.ToString()), ("TextBox_Go", today + " 08:42"), ("TextBox_checkout", today + " 17:05"), ("Button_click", "x"));
         Assert.Equal(DateTime.Today.AddHours(17).AddMinutes(5), Convert.ToDateTime(site.Scalar("select CHECK_OUT from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
+
+        // A time the database refuses is an error, not a silent loss.
+        string dmy = DateTime.Now.ToString("dd/MM/yyyy");
+        b.Get("Check_Time.aspx");
+        b.Post(("TextBox_ID", id.ToString()), ("TextBox_Go", dmy + " 08:42"), ("TextBox_checkout", ""), ("Button_click", "x"));
+        Assert.Equal(HttpStatusCode.InternalServerError, b.Response.StatusCode);
+        b.Get("Check_Time.aspx");
+        b.Post(("TextBox_ID", id.ToString()), ("TextBox_Go", today + " 08:42"), ("TextBox_checkout", dmy + " 17:05"), ("Button_click", "x"));
+        Assert.Equal(HttpStatusCode.InternalServerError, b.Response.StatusCode);
+        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
     }
 
     [Fact]

@@ -70,6 +70,10 @@ public class EmployeeTests
         Assert.Equal("*รูปแบบ วว/ดด/ปปปป", b.Text("lbStdate"));
         Assert.Equal("*รูปแบบ วว/ดด/ปปปป", b.Text("lbWarnBirth"));
         Assert.Equal(0, Count(id));
+
+        b.Post(With(("txtBirthDate", "31/02/2533")));
+        Assert.Equal("*รูปแบบ วว/ดด/ปปปป", b.Text("lbWarnBirth"));
+        Assert.Equal(0, Count(id));
     }
 
     [Fact]
@@ -80,17 +84,21 @@ public class EmployeeTests
         b.Get("RegisterPage.aspx");
         string code = b.Value("txtEmp_code");
         var png = File.ReadAllBytes(Path.Combine(site.WebRoot, "images", "btNext.png"));
+        string first = b.Value("hdf_EmpID");
         b.PostFile("upfPicture", "h4photo.png", png, With(("txtFirstName", "มีรูป")));
-        Assert.Equal(png, File.ReadAllBytes(Path.Combine(site.WebRoot, "Immages", "h4photo.png")));
+        // A second employee's photo under the same file name keeps the first one's.
+        b.Get("RegisterPage.aspx");
+        b.PostFile("upfPicture", "h4photo.png", File.ReadAllBytes(Path.Combine(site.WebRoot, "images", "btBack.png")), With(("txtFirstName", "รูปชื่อซ้ำ")));
+        Assert.Equal(png, File.ReadAllBytes(Path.Combine(site.WebRoot, "Immages", first + "_h4photo.png")));
         Open(b, code);
-        Assert.Matches("<img id=\"[^\"]*imEmp\" src=\"Immages/h4photo.png\"", b.Html);
+        Assert.Matches("<img id=\"[^\"]*imEmp\" src=\"Immages/" + first + "_h4photo.png\"", b.Html);
 
         b.Get("RegisterPage.aspx");
         string id = b.Value("hdf_EmpID");
         b.PostFile("upfPicture", "h4photo.exe", png, With(("txtFirstName", "ผิดชนิด")));
         Assert.Equal("ไม่รองรับไฟล์ชนิดนี้", b.Text("lbUpsucsess"));
         Assert.Equal(0, Count(id));
-        Assert.False(File.Exists(Path.Combine(site.WebRoot, "Immages", "h4photo.exe")));
+        Assert.Empty(Directory.GetFiles(Path.Combine(site.WebRoot, "Immages"), "*h4photo.exe"));
 
         // An empty file input, as a browser sends it (filename="").
         b.Get("RegisterPage.aspx");

@@ -31,6 +31,15 @@ public class ShowAddtimeTests
         b.Post(("TextBox2", "10/06/2021"), ("txt_InTime", "08:42"), ("txt_OutTime", "17:00"), ("Button1", "x"));
         Assert.Equal("เพิ่มข้อมูลสำเร็จ", b.Text("lbwarn"));
         Assert.Equal(12, site.Scalar("select LATE_TIME from TBL_CHECK_IN where EMP_ID = @id and CHECK_IN = '2021-06-10 08:42:00' and CHECK_OUT = '2021-06-10 17:00:00'", ("@id", id)));
+
+        // The form goes back to the first employee, and the next record is stored for the one shown.
+        int shown = site.AddEmployee(1, "HAND0001", "First", "Shown");
+        b.Get("ShowAddtime.aspx");
+        b.PostBackEvent("DropDownList1", "", ("DropDownList1", id.ToString()));
+        b.Post(("TextBox2", "11/06/2021"), ("txt_InTime", "08:30"), ("txt_OutTime", "17:00"), ("Button1", "x"));
+        Assert.Contains("<option selected=\"selected\" value=\"1\">First</option>", b.Html);
+        b.Post(("TextBox2", "12/06/2021"), ("txt_InTime", "08:30"), ("txt_OutTime", "17:00"), ("Button1", "x"));
+        Assert.Equal(shown, site.Scalar("select EMP_ID from TBL_CHECK_IN where CHECK_IN = '2021-06-12 08:30:00'"));
         Assert.Contains("HAND9202", b.Get("WebForm3.aspx"));
     }
 
