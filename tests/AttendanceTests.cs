@@ -20,6 +20,8 @@ public class AttendanceTests
         site.Execute("insert into TBL_CHECK_IN (EMP_ID, CHECK_IN, CHECK_OUT, LATE_TIME) values (@id, @in, @out, @late)",
             ("@id", id), ("@in", checkIn), ("@out", checkOut), ("@late", late));
 
+    int CheckIns(int id) => Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id)));
+
     Browser Admin(string page)
     {
         var b = site.Browser().SignIn();
@@ -164,7 +166,7 @@ public class AttendanceTests
         var b = Admin("WebForm3.aspx");
         Search(b, "", "", "DEL9505");
         b.Post((b.RowButton("08:31", "btDel"), "x"));
-        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
+        Assert.Equal(1, CheckIns(id));
         Assert.Equal(1, Rows(b, "DEL9505"));
         Assert.DoesNotContain("08:31", b.Html);
 
@@ -172,14 +174,14 @@ public class AttendanceTests
         AddCheckIn(id, "2019-06-05 08:33:25", null, 3);
         Search(b, "", "", "DEL9505");
         b.Post((b.RowButton("08:33", "btDel"), "x"));
-        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
+        Assert.Equal(1, CheckIns(id));
 
         // After the session has ended the grid deletes nothing.
         Search(b, "", "", "DEL9505");
         b.EndSession();
         b.Post((b.RowButton("08:10", "btDel"), "x"));
         Assert.EndsWith("/Default.aspx", b.Url.AbsolutePath);
-        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
+        Assert.Equal(1, CheckIns(id));
     }
 
     [Fact]
@@ -206,7 +208,7 @@ public class AttendanceTests
         b.Get("Check_Time.aspx");
         b.Post(("TextBox_ID", id.ToString()), ("TextBox_Go", today + " 08:42"), ("TextBox_checkout", dmy + " 17:05"), ("Button_click", "x"));
         Assert.Equal(HttpStatusCode.InternalServerError, b.Response.StatusCode);
-        Assert.Equal(1, Convert.ToInt32(site.Scalar("select count(*) from TBL_CHECK_IN where EMP_ID = @id", ("@id", id))));
+        Assert.Equal(1, CheckIns(id));
     }
 
     [Fact]
