@@ -34,14 +34,12 @@ namespace EmployeeCheckIn
         }
         public string total(string s)
         {
-            string x = s;
             int h, m, ss;
-            var tokens = x.Split(':');
+            var tokens = s.Split(':');
             h = Convert.ToInt32(tokens[0]);
             m = Convert.ToInt32(tokens[1]);
             ss = Convert.ToInt32(tokens[2]);
-            var out_r = ((h * 60) + m + (ss / 60)).ToString();
-            return out_r;
+            return ((h * 60) + m + (ss / 60)).ToString();
         }
         protected void Button_click_Click(object sender, EventArgs e)
         {

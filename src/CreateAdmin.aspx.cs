@@ -23,7 +23,6 @@ namespace EmployeeCheckIn
                 int v = GetID();
 
 
-                string seq_adminid = String.Format("admin{0:000}", v);
                 hdf_AdminID.Value = v.ToString();
                 TXTempty();
 
@@ -132,16 +131,14 @@ namespace EmployeeCheckIn
 
         public DataTable GetUserNameInDb(string U)
         {
-            DataTable dtt = new DataTable();
             //นำ U ไปเก้ รหัสใน database
             string sql = "select * from TBL_LOG_IN Where user_name = @user_name; ";
             SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            da.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);
+            da.SelectCommand.Parameters.AddWithValue("@user_name", U ?? string.Empty);
             DataSet ds = new DataSet();
             da.Fill(ds);
-            dtt = ds.Tables[0];
-            return dtt;
+            return ds.Tables[0];
 
         }
 
@@ -163,7 +160,6 @@ namespace EmployeeCheckIn
 
         protected void btCreatAddminOK_Click(object sender, EventArgs e)
         {
-            StringBuilder sb = new StringBuilder();
             lbEmpty();//Label Warning ทั้งหมด
 
             if (Session["User"] == null || Session["Pass"] == null)
@@ -258,8 +254,7 @@ namespace EmployeeCheckIn
                     en.adminSTATUS_ID = Convert.ToInt32(ddlAdminStatus.SelectedValue);
 
                     en.adminTITLE = Convert.ToInt32(rblTitleAdmin.SelectedValue);
-                    string encryptPass1 = EncyptMd5.getMd5Hash(txtPassWord.Text);
-                    en.password = encryptPass1;
+                    en.password = EncyptMd5.getMd5Hash(txtPassWord.Text);
 
                     AddAdmin(en);
 

@@ -250,7 +250,7 @@ namespace EmployeeCheckIn
             bool b = false;
             try
             {
-                int num = Convert.ToInt32(s);
+                Convert.ToInt32(s);
                 b = true;
                 return b;
             }
@@ -265,7 +265,6 @@ namespace EmployeeCheckIn
 
         public DataTable GetUserNameInDb(string U) //select เช็คว่าในdb มี user ที่พิมพ์ซ้ำหรือไม่
         {
-            DataTable dt = new DataTable();
             string select = "select * from TBL_LOG_IN Where user_name = @user_name; ";
             
             SqlConnection con = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);

@@ -14,16 +14,13 @@ namespace EmployeeCheckIn
     {
         public string total(string s)
         {
-            String av = s;
             int h, m, se;
-            String[] aSplit = new String[] { };
             //'รับค่าเอามาเก็บไว้
-            aSplit = av.Split(':');
+            String[] aSplit = s.Split(':');
             h = Convert.ToInt32(aSplit[0]);
             m = Convert.ToInt32(aSplit[1]);
             se = Convert.ToInt32(aSplit[2]);
-            string res = ((h * 60) + m + (se / 60)).ToString();
-            return res;
+            return ((h * 60) + m + (se / 60)).ToString();
 
         }
 
@@ -32,15 +29,13 @@ namespace EmployeeCheckIn
             int RelateTime = 0;
             string Start = Convert.ToDateTime(StartTime).ToString(" HH:mm ");
             // ดึงเอาเฉพาะนาทีเท่านั้้น
-            String[] Start_Body = new String[] { };
             //หารข้อความด้วย : แล้วเก็บไว้ใน Array
-            Start_Body = Start.Split(':');
+            String[] Start_Body = Start.Split(':');
             int Start_H = Convert.ToInt32(Start_Body[0]);//  ชั่วโมง เช่น 10
             int Start_M = Convert.ToInt32(Start_Body[1]);//  นาที เช่น 30
 
             string After = Convert.ToDateTime(AfterTime).ToString(" HH:mm ");
-            String[] After_Body = new String[] { };
-            After_Body = After.Split(':');
+            String[] After_Body = After.Split(':');
             int After_H = Convert.ToInt32(After_Body[0]);//  ชั่วโมง
             int After_M = Convert.ToInt32(After_Body[1]);//  นาที
 
@@ -86,15 +81,13 @@ namespace EmployeeCheckIn
             int RelateTime = 0;
             string Start = Convert.ToDateTime(StartTime).ToString(" HH:mm ");
             // ดึงเอาเฉพาะนาทีเท่านั้้น
-            String[] Start_Body = new String[] { };
             //หารข้อความด้วย : แล้วเก็บไว้ใน Array
-            Start_Body = Start.Split(':');
+            String[] Start_Body = Start.Split(':');
             int Start_H = Convert.ToInt32(Start_Body[0]);//  ชั่วโมง เช่น 10
             int Start_M = Convert.ToInt32(Start_Body[1]);//  นาที เช่น 30
 
             string After = Convert.ToDateTime(AfterTime).ToString(" HH:mm ");
-            String[] After_Body = new String[] { };
-            After_Body = After.Split(':');
+            String[] After_Body = After.Split(':');
             int After_H = Convert.ToInt32(After_Body[0]);//  ชั่วโมง
             int After_M = Convert.ToInt32(After_Body[1]);//  นาที
 
@@ -139,9 +132,7 @@ namespace EmployeeCheckIn
         {
 
 
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[0];
 
 
@@ -149,50 +140,38 @@ namespace EmployeeCheckIn
         }
         public string cutFirsName(string s)
         {
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[1];
 
         }
         public string cutLastName(string s)
         {
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[2];
 
         }
         public string cutDate(string s)
         {
 
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[3];
         }
         public string cutCheckIn(string s)
         {
 
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[4];
         }
         public string cutCheckOut(string s)
         {
 
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[5];
         }
         public string cutEMPCODE(string s)
         {
 
-            String av = s;
-            String[] aSplit = new String[] { };
-            aSplit = av.Split(';');
+            String[] aSplit = s.Split(';');
             return aSplit[6];
         }
         public string cutrfid(string s)
@@ -247,12 +226,11 @@ namespace EmployeeCheckIn
         public DataTable GetData(string U, String p)
         {
 
-            DataTable table = new DataTable();
             string source = "select * from TBL_LOG_IN Where user_name = @user_name and USER_PASSWORD = @user_password; ";
             SqlConnection source2 = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter adapter = new SqlDataAdapter(source, source2);
-            adapter.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);
-            adapter.SelectCommand.Parameters.AddWithValue("@user_password", (object)p ?? string.Empty);
+            adapter.SelectCommand.Parameters.AddWithValue("@user_name", U ?? string.Empty);
+            adapter.SelectCommand.Parameters.AddWithValue("@user_password", p ?? string.Empty);
             DataSet ds = new DataSet();
             adapter.Fill(ds);
             return ds.Tables[0];

@@ -324,10 +324,9 @@ namespace EmployeeCheckIn
         private void dataGridDel(int i)
         {
 
-            int d = i;
             DelteteData(i);
 
-            if (d != 0)
+            if (i != 0)
             {
 
                 BindingGrid();
@@ -402,12 +401,12 @@ namespace EmployeeCheckIn
                 if (id == ad)
                 {
 
-                    Response.Write(string.Format("<script>alert('ไม่สามารถลบได้!'); window.location='ListAdmin.aspx';</script>"));
+                    Response.Write("<script>alert('ไม่สามารถลบได้!'); window.location='ListAdmin.aspx';</script>");
 
                 }
                 else
                 {
-                    Response.Write(string.Format("<script>alert('ลบข้อมูลเรียบร้อยแล้ว!'); window.location='ListAdmin.aspx';</script>"));
+                    Response.Write("<script>alert('ลบข้อมูลเรียบร้อยแล้ว!'); window.location='ListAdmin.aspx';</script>");
 
                     dataGridDel(i);
                 }

@@ -11,8 +11,6 @@ namespace EmployeeCheckIn
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            System.Text.StringBuilder sb = new System.Text.StringBuilder();
- 
             if (Session["User"] == null || Session["Pass"] == null)
             {
                 Response.Redirect("Default.aspx");
@@ -107,9 +105,9 @@ namespace EmployeeCheckIn
         }
         public DateTime ConvestToDate(string s)
         {
-            int day = Convert.ToInt32(1);
-            int month = Convert.ToInt32(1);
-            int year = Convert.ToInt32(1111);
+            int day = 1;
+            int month = 1;
+            int year = 1111;
 
 
             try

@@ -114,8 +114,6 @@ namespace EmployeeCheckIn
             {
                 lbStdate.Visible = true;
                 lbStdate.Text = "*รูปแบบ วว/ดด/ปปปป";
-                lbStdate.Visible = true;
-                lbStdate.Text = "*รูปแบบ วว/ดด/ปปปป";
                 result = new DateTime(1111, 1, 1);
 
             }
@@ -161,7 +159,7 @@ namespace EmployeeCheckIn
             Boolean result = false;
             try
             {
-                double i = Convert.ToDouble(s);
+                Convert.ToDouble(s);
                 result = true;
             }catch (Exception) {
                 result = false;

@@ -20,10 +20,7 @@ namespace EmployeeCheckIn
         {
             if (Session["User"] != null && Session["Pass"] != null)
             {
-                EmpEntity emp = new EmpEntity();
-                System.Data.DataTable dt = new System.Data.DataTable();
-
-                dt = (System.Data.DataTable)Session["Showdata"];
+                System.Data.DataTable dt = (System.Data.DataTable)Session["Showdata"];
                 if (dt != null && dt.Rows.Count > 0)
                 {
 
@@ -117,8 +114,6 @@ namespace EmployeeCheckIn
 
             }catch(Exception)
             {
-                this.txtEMP_START_DATE.Visible = true;
-                this.txtEMP_START_DATE.Text = "*รูปแบบ วว/ดด/ปปปป";
                 this.txtEMP_START_DATE.Visible = true;
                 this.txtEMP_START_DATE.Text = "*รูปแบบ วว/ดด/ปปปป";
                 result = new DateTime(1111, 1, 1);

@@ -167,17 +167,15 @@ namespace EmployeeCheckIn
 
         public DataTable GetUserNameInDb(string U)
         {
-            DataTable dtt = new DataTable();
             //นำ U ไปเก้ รหัสใน database
             String sql = "select * from TBL_LOG_IN Where user_name = @user_name; ";
 
             SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            da.SelectCommand.Parameters.AddWithValue("@user_name", (object)U ?? string.Empty);
+            da.SelectCommand.Parameters.AddWithValue("@user_name", U ?? string.Empty);
             DataSet ds = new DataSet();
             da.Fill(ds);
-            dtt = ds.Tables[0];
-            return dtt;
+            return ds.Tables[0];
 
         }
 

@@ -450,7 +450,7 @@ namespace EmployeeCheckIn
             {
                 string sert1 = e.CommandArgument.ToString();
                 Session["EditTime"] = sert1;
-                ClientScript.RegisterStartupScript(this.GetType(), "newWindow", String.Format("<script>window.open('EditTime.aspx','popup','width=800,height=80');</script>"));
+                ClientScript.RegisterStartupScript(this.GetType(), "newWindow", "<script>window.open('EditTime.aspx','popup','width=800,height=80');</script>");
             }
             if (e.CommandName == "cmdDel")
             {
