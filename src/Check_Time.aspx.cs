@@ -144,11 +144,11 @@ namespace EmployeeCheckIn
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
 
             SqlDataAdapter da = new SqlDataAdapter(sql, myConnection);
-            System.Data.DataSet dsCustomers = new System.Data.DataSet();
-            da.Fill(dsCustomers);
+            System.Data.DataSet ds = new System.Data.DataSet();
+            da.Fill(ds);
            
 
-            return dsCustomers.Tables[0];
+            return ds.Tables[0];
         }
         private void UpdateRecord(EmpEntity Insertentity,int i , string s)
         {

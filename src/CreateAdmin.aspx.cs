@@ -20,10 +20,10 @@ namespace EmployeeCheckIn
             if (IsPostBack == false)
             {
 
-                int v = GetID();
+                int id = GetID();
 
 
-                hdf_AdminID.Value = v.ToString();
+                hdf_AdminID.Value = id.ToString();
                 TXTempty();
 
             }
@@ -41,19 +41,19 @@ namespace EmployeeCheckIn
 
         private int GetID()
         {
-            int templateid;
-            string countfid = @"SELECT ISNULL (MAX(ADMIN_ID),0)
+            int adminId;
+            string sql = @"SELECT ISNULL (MAX(ADMIN_ID),0)
                                 from TBL_LOG_IN";
             SqlCommand myCommand = new SqlCommand();
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             myCommand.Connection = myConnection;
             myCommand.CommandType = CommandType.Text;
-            myCommand.CommandText = countfid;
+            myCommand.CommandText = sql;
             try
             {
                 //Open connection.
                 myCommand.Connection.Open();
-                templateid = (int)myCommand.ExecuteScalar() + 1;
+                adminId = (int)myCommand.ExecuteScalar() + 1;
 
             }
             catch (Exception)
@@ -65,7 +65,7 @@ namespace EmployeeCheckIn
             myCommand.Connection.Close();
             myCommand.Connection.Dispose();
 
-            return templateid;
+            return adminId;
 
 
         }

@@ -34,12 +34,12 @@ namespace EmployeeCheckIn
 
         protected void btLogIn_Click1(object sender, EventArgs e)
         {
-            Log_in l1 = new Log_in();
+            Log_in login = new Log_in();
             string username = txtUserName.Text.ToLower();
             string pass = EncyptMd5.getMd5Hash(txtPassWord.Text);
 
 
-            DataTable dtt = l1.GetData(username, pass);
+            DataTable dtt = login.GetData(username, pass);
 
 
 
@@ -49,12 +49,12 @@ namespace EmployeeCheckIn
 
                 UserDB = dtt.Rows[0]["user_name"].ToString();
                 PassDB = dtt.Rows[0]["user_password"].ToString();
-                string and_id = dtt.Rows[0]["admin_id"].ToString();
-                string st_id = dtt.Rows[0]["admin_status_id"].ToString();
+                string adminId = dtt.Rows[0]["admin_id"].ToString();
+                string statusId = dtt.Rows[0]["admin_status_id"].ToString();
                 Session["User"] = username;
                 Session["pass"] = pass;
-                Session["admin_id"] = and_id;
-                Session["status"] = st_id;
+                Session["admin_id"] = adminId;
+                Session["status"] = statusId;
 
                 Server.Transfer("MenuAdmin.aspx");
                 lbWarning.Text = "Enter Username and Password";

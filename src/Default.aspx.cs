@@ -34,18 +34,18 @@ namespace EmployeeCheckIn
            
             DateTime today = DateTime.Now;
             DateTime yesterday = DateTime.Now.AddDays(-1);
-            string sert1 = cs.cutrfid(TextBox1.Text);
+            string card = cs.cutrfid(TextBox1.Text);
             TextBox2.Text = "";
             TextBox3.Text = "";
-            int sert2 = Convert.ToInt16(cs.cutrfid(TextBox1.Text));
+            int empId = Convert.ToInt16(cs.cutrfid(TextBox1.Text));
             
             
             SerchDB sdb =new SerchDB ();
             
-            sdb.updatefilter(sert1, "0", sert2, today, yesterday, HidMinute.Value, HidTIME_OF_WORK.Value);
+            sdb.updatefilter(card, "0", empId, today, yesterday, HidMinute.Value, HidTIME_OF_WORK.Value);
             
             TextBox2.Text = "簽到完成";
-            DataTable ndt = sdb.nmtable(sert2);
+            DataTable ndt = sdb.nmtable(empId);
             TextBox3.Text = ndt.Rows[0]["name"] + "    " + ndt.Rows[0]["check_in"];
             TextBox4.Text = "";
             TextBox1.Text = "";
@@ -57,17 +57,17 @@ namespace EmployeeCheckIn
     
             DateTime today = DateTime.Now;
             DateTime yesterday = DateTime.Now.AddDays(-1);
-            string sert1 = cs.cutrfid(TextBox4.Text);
+            string card = cs.cutrfid(TextBox4.Text);
             TextBox1.Text = "";
             TextBox2.Text = "";
-            int sert2 = Convert.ToInt16(cs.cutrfid(TextBox4.Text));
+            int empId = Convert.ToInt16(cs.cutrfid(TextBox4.Text));
             
             SerchDB sdb = new SerchDB();
             
-            sdb.updatefilter(sert1, "", sert2, today, yesterday, HidMinute.Value, HidTIME_OF_WORK.Value);
+            sdb.updatefilter(card, "", empId, today, yesterday, HidMinute.Value, HidTIME_OF_WORK.Value);
             
             TextBox2.Text = "簽退完成";
-            DataTable ndt = sdb.nmtable(sert2);
+            DataTable ndt = sdb.nmtable(empId);
             TextBox3.Text = ndt.Rows[0]["name"] + "    " + ndt.Rows[0]["check_out"];
             
             Label1.Visible = true;
@@ -112,8 +112,8 @@ namespace EmployeeCheckIn
         {
             if (e.CommandName == "ADD_IN")
             {
-                string sert2 = e.CommandArgument.ToString();
-                Session["emp_code"] = sert2;
+                string empCode = e.CommandArgument.ToString();
+                Session["emp_code"] = empCode;
                 Response.Redirect("WebForm3.aspx");
             }
         }

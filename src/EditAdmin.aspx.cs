@@ -16,21 +16,21 @@ namespace EmployeeCheckIn
         private string PassDB;
         private string UserDB;
         private string NowUserDB;
-        private int test = 0;
+        private int cleared = 0;
 
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Session["User"] != null && Session["Pass"] != null) //ถ้าไม่ได้ล๊อคอิน ให้กลับไปที่หน้า password 
             {
-                if (IsPostBack && txtOldPass.Text != String.Empty && test == 0)
+                if (IsPostBack && txtOldPass.Text != String.Empty && cleared == 0)
                 {
                     txtOldPass.Attributes["value"] = txtOldPass.Text; //แทนค่า txt ช่อง password  ใน value
                 }
-                if (IsPostBack && txtNewpass.Text != String.Empty && test == 0)
+                if (IsPostBack && txtNewpass.Text != String.Empty && cleared == 0)
                 {
                     txtNewpass.Attributes["value"] = txtNewpass.Text;
                 }
-                if (IsPostBack && txtComfirmPass.Text != String.Empty && test == 0)
+                if (IsPostBack && txtComfirmPass.Text != String.Empty && cleared == 0)
                 {
                     txtComfirmPass.Attributes["value"] = txtComfirmPass.Text;
                 }
@@ -184,16 +184,16 @@ namespace EmployeeCheckIn
         {
             if (Session["User"] != null && Session["Pass"] != null)
             {
-                test = 1;
-                if (IsPostBack && txtOldPass.Text != String.Empty && test == 1)
+                cleared = 1;
+                if (IsPostBack && txtOldPass.Text != String.Empty && cleared == 1)
                 {
                     txtOldPass.Attributes["value"] = "";
                 }
-                if (IsPostBack && txtNewpass.Text != String.Empty && test == 1)
+                if (IsPostBack && txtNewpass.Text != String.Empty && cleared == 1)
                 {
                     txtNewpass.Attributes["value"] = "";
                 }
-                if (IsPostBack && txtComfirmPass.Text != String.Empty && test == 1)
+                if (IsPostBack && txtComfirmPass.Text != String.Empty && cleared == 1)
                 {
                     txtComfirmPass.Attributes["value"] = "";
                 }

@@ -226,9 +226,9 @@ namespace EmployeeCheckIn
         public DataTable GetData(string U, String p)
         {
 
-            string source = "select * from TBL_LOG_IN Where user_name = @user_name and USER_PASSWORD = @user_password; ";
-            SqlConnection source2 = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
-            SqlDataAdapter adapter = new SqlDataAdapter(source, source2);
+            string sql = "select * from TBL_LOG_IN Where user_name = @user_name and USER_PASSWORD = @user_password; ";
+            SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
+            SqlDataAdapter adapter = new SqlDataAdapter(sql, conn);
             adapter.SelectCommand.Parameters.AddWithValue("@user_name", U ?? string.Empty);
             adapter.SelectCommand.Parameters.AddWithValue("@user_password", p ?? string.Empty);
             DataSet ds = new DataSet();

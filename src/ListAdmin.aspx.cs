@@ -68,9 +68,9 @@ namespace EmployeeCheckIn
 
 
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
-            SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
+            SqlDataAdapter da = new SqlDataAdapter(sqlStatement, myConnection);
             DataSet ds = new DataSet();
-            myCommand.Fill(ds);
+            da.Fill(ds);
             return ds.Tables[0];
         }
         private void BindingGrid()
@@ -90,9 +90,9 @@ namespace EmployeeCheckIn
         }
         public DateTime ConvestToDate(String s)
         {
-            int d1 = 1;
-            int d2 = 1;
-            int d3 = 1111;
+            int day = 1;
+            int month = 1;
+            int year = 1111;
             DateTime dt;
 
             try
@@ -100,14 +100,14 @@ namespace EmployeeCheckIn
 
                 String[] arrDate = s.Split('/');
 
-                d1 = Convert.ToInt32(arrDate[0]);
-                d2 = Convert.ToInt32(arrDate[1]);
-                d3 = Convert.ToInt32(arrDate[2]);
-                if (d3 > 2300)
+                day = Convert.ToInt32(arrDate[0]);
+                month = Convert.ToInt32(arrDate[1]);
+                year = Convert.ToInt32(arrDate[2]);
+                if (year > 2300)
                 {
-                    d3 -= 543;
+                    year -= 543;
                 }
-                dt = new DateTime(d3, d2, d1);
+                dt = new DateTime(year, month, day);
             }
 
             catch (Exception)
@@ -141,12 +141,12 @@ namespace EmployeeCheckIn
 
 
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
-            SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
-            myCommand.SelectCommand.Parameters.AddWithValue("@n", n + "%");
-            myCommand.SelectCommand.Parameters.AddWithValue("@tsd", tsd);
-            myCommand.SelectCommand.Parameters.AddWithValue("@ted", ted);
+            SqlDataAdapter da = new SqlDataAdapter(sqlStatement, myConnection);
+            da.SelectCommand.Parameters.AddWithValue("@n", n + "%");
+            da.SelectCommand.Parameters.AddWithValue("@tsd", tsd);
+            da.SelectCommand.Parameters.AddWithValue("@ted", ted);
             DataSet ds = new DataSet();
-            myCommand.Fill(ds);
+            da.Fill(ds);
             return ds.Tables[0];
         }
         private DataTable GetDataFromSert(string n)
@@ -169,10 +169,10 @@ namespace EmployeeCheckIn
 
             //ต่อเคชัน 
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
-            SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
-            myCommand.SelectCommand.Parameters.AddWithValue("@n", n + "%");
+            SqlDataAdapter da = new SqlDataAdapter(sqlStatement, myConnection);
+            da.SelectCommand.Parameters.AddWithValue("@n", n + "%");
             DataSet ds = new DataSet();
-            myCommand.Fill(ds);
+            da.Fill(ds);
             return ds.Tables[0];
         }
         //ค้นหาจากวนที่อย่างเดียว
@@ -193,11 +193,11 @@ namespace EmployeeCheckIn
 
 
             SqlConnection myConnection = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
-            SqlDataAdapter myCommand = new SqlDataAdapter(sqlStatement, myConnection);
-            myCommand.SelectCommand.Parameters.AddWithValue("@tsd", tsd);
-            myCommand.SelectCommand.Parameters.AddWithValue("@ted", ted);
+            SqlDataAdapter da = new SqlDataAdapter(sqlStatement, myConnection);
+            da.SelectCommand.Parameters.AddWithValue("@tsd", tsd);
+            da.SelectCommand.Parameters.AddWithValue("@ted", ted);
             DataSet ds = new DataSet();
-            myCommand.Fill(ds);
+            da.Fill(ds);
             return ds.Tables[0];
         }
         //เมธอดสำหรับ ปุ่มค้นหา

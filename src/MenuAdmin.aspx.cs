@@ -49,30 +49,30 @@ namespace EmployeeCheckIn
                 {
 
 
-                    String status = dt.Rows[0]["admin_title"].ToString();
+                    String title = dt.Rows[0]["admin_title"].ToString();
                     lbName.Text = dt.Rows[0]["admin_name"].ToString();
                     lbLastname.Text = dt.Rows[0]["admin_lastname"].ToString();
-                    String status2 = dt.Rows[0]["admin_status_id"].ToString();
+                    String status = dt.Rows[0]["admin_status_id"].ToString();
 
-                    if (status == "1")//ถ้า=1
+                    if (title == "1")//ถ้า=1
                     {
                         lbTitle.Text = "นาย";
                     }
-                    if (status == "2")//ถ้า=2
+                    if (title == "2")//ถ้า=2
                     {
                         lbTitle.Text = "นาง";
                     }
-                    if (status == "3")//ถ้า=3
+                    if (title == "3")//ถ้า=3
                     {
                         lbTitle.Text = "นางสาว";
                     }
 
                   
-                    if (status2 == "1")
+                    if (status == "1")
                     {
                         lbStatus.Text = "Super Admin";
                     }
-                    if (status2 == "2")
+                    if (status == "2")
                     {
                         lbStatus.Text = "Admin";
                     }

@@ -292,8 +292,8 @@ namespace EmployeeCheckIn
         
 
         /// <summary>
-        /// Every failed check sets la to true and lb to false. Insertion happens only when lb is
-        /// still true at the end, so all warnings for one submit are shown together.
+        /// Every failed check sets hasWarning to true and canSave to false. Insertion happens only
+        /// when canSave is still true at the end, so all warnings for one submit are shown together.
         /// </summary>
         protected void btRegister_Click1(object sender, EventArgs e)
         {
@@ -303,8 +303,8 @@ namespace EmployeeCheckIn
                 InSertData ina = new InSertData();
                 EmpEntity emp = new EmpEntity();
                 StringBuilder st = new StringBuilder();
-                bool la = false;
-                bool lb = true;
+                bool hasWarning = false;
+                bool canSave = true;
 
                 // Convert.ToInt32 on the list values throws if no item is selected.
                 emp.ID = Convert.ToInt32(hdf_EmpID.Value);
@@ -319,16 +319,16 @@ namespace EmployeeCheckIn
                     lbWarnBirth.Visible = true;
                     lbWarnBirth.Text = "*รูปแบบ วว/ดด/ปปปป";
 
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
                 }
                 if (!CheckConvestToDate(txtStartdate.Text))
                 {
                     lbStdate.Visible = true;
                     lbStdate.Text = "*รูปแบบ วว/ดด/ปปปป";
 
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
 
                 }
                 // These conversions run even after a failed check above, so the catch path in
@@ -358,8 +358,8 @@ namespace EmployeeCheckIn
                     st.Append("alert('ขออภัยรหัสซ้ำ')");
                     st.Append("</script>");
                     Response.Write(st.ToString());
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
                     Response.Redirect("RegisterPage.aspx");
                 }
                
@@ -369,8 +369,8 @@ namespace EmployeeCheckIn
                     lbWarnName.Visible = true;
                     lbWarnName.Text = "*กรุณากรอกชื่อ";
                     txtFirstName.Focus();
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
 
                 }
 
@@ -378,8 +378,8 @@ namespace EmployeeCheckIn
                 {
                     lbWarnPhone.Visible = true;
                     lbWarnPhone.Text = "*กรุณากรอกเบอร์โทรศัพท์";
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
 
 
                 }
@@ -389,8 +389,8 @@ namespace EmployeeCheckIn
                 {
                     lbWarnLastname.Visible = true;
                     lbWarnLastname.Text = "*กรุณากรอกนามสกุล";
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
 
                 }
 
@@ -400,8 +400,8 @@ namespace EmployeeCheckIn
                 {
                     lbWarnPost.Visible = true;
                     lbWarnPost.Text = "*กรุณากรอกรหัสไปรษณีย์";
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
 
                 }
                 // An empty ID card is allowed. Only non-empty, non-numeric text is rejected.
@@ -409,8 +409,8 @@ namespace EmployeeCheckIn
                 {
                     lbWarnIDc.Visible = true;
                     lbWarnIDc.Text = "*กรุณากรอกข้อมูล เป็นตัวเลข";
-                    la = true;
-                    lb = false;
+                    hasWarning = true;
+                    canSave = false;
 
                 }
 
@@ -418,7 +418,7 @@ namespace EmployeeCheckIn
 
 
                 // Continues only when no check has failed.
-                if (!(la == true && lb == false))
+                if (!(hasWarning == true && canSave == false))
                 {
                     if (IsPostBack)
                     {
@@ -471,26 +471,26 @@ namespace EmployeeCheckIn
                             }
                             catch (Exception)
                             {
-                                // When saving fails, the record still gets the default logo. lb is
+                                // When saving fails, the record still gets the default logo. canSave is
                                 // set back to true so the insert continues.
-                                la = true;
+                                hasWarning = true;
 
 
                                 emp.EmpPic = "~/images/logo_dravolin.png";
-                                lb = true;
+                                canSave = true;
                             }
                         }
                         else
                         {
                             // A rejected extension blocks the insert and shows the message on
                             // lbUpsucsess.
-                            la = true;
+                            hasWarning = true;
 
 
 
 
                             lbUpsucsess.Text = "ไม่รองรับไฟล์ชนิดนี้";
-                            lb = false;
+                            canSave = false;
 
                         }
 
@@ -499,7 +499,7 @@ namespace EmployeeCheckIn
 
 
                     }
-                    if (lb)
+                    if (canSave)
                     {
                         Response.Write(st.ToString());
                         ina.Insertss(emp);

@@ -7,12 +7,12 @@ namespace EmployeeCheckIn
 {
     public class Selectdata
     {
-        public DataTable SelectAll(string i)
+        public DataTable SelectAll(string empCode)
         {
             string sql = "select * from employee where emp_code = @emp_code ";
             SqlConnection conn = new SqlConnection(WebConfigurationManager.ConnectionStrings["DB_CHECK_EMPLOYEEConnectionString2"].ConnectionString);
             SqlDataAdapter da = new SqlDataAdapter(sql, conn);
-            da.SelectCommand.Parameters.AddWithValue("@emp_code", i ?? string.Empty);
+            da.SelectCommand.Parameters.AddWithValue("@emp_code", empCode ?? string.Empty);
             DataSet ds = new DataSet();
 
             da.Fill(ds);

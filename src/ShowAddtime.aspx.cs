@@ -77,7 +77,7 @@ namespace EmployeeCheckIn
         {
             string sTableName = "TBL_IM_PORT";
 
-            string pathToExcelFile = "Select EMP_CODE,DATE_TIME,CHECK_IN,CHECK_OUT from [Sheet1$]"; // ชีตแรก
+            string sheetQuery = "Select EMP_CODE,DATE_TIME,CHECK_IN,CHECK_OUT from [Sheet1$]"; // ชีตแรก
             string connectionString =
                 "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + filepath +
                 ";Extended Properties=\"Excel 8.0;HDR=Yes;IMEX=2\"";
@@ -90,7 +90,7 @@ namespace EmployeeCheckIn
                 using (OleDbConnection conn = new OleDbConnection(connectionString))
                 {
                     conn.Open();
-                    using (OleDbCommand cmd = new OleDbCommand(pathToExcelFile, conn))
+                    using (OleDbCommand cmd = new OleDbCommand(sheetQuery, conn))
                     {
                         OleDbDataReader dr = cmd.ExecuteReader();
                         using (SqlBulkCopy bulkcopy = new SqlBulkCopy(sqlDBConnectionString))
@@ -122,7 +122,7 @@ namespace EmployeeCheckIn
         try
         {
             Excel_import_2003(filePath); // อ่านไฟล์
-            ImportExcal(); // user เลือกไฟล์ หลังจาก import tobsql แล้ว ให้ทำงานต่อ 
+            ImportExcel(); // user เลือกไฟล์ หลังจาก import tobsql แล้ว ให้ทำงานต่อ 
         }
         finally
         {
@@ -131,7 +131,7 @@ namespace EmployeeCheckIn
 
         
         }
-        private void ImportExcal()
+        private void ImportExcel()
         {
             
             SerchDB Sdb = new SerchDB();

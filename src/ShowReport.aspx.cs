@@ -48,7 +48,7 @@ namespace EmployeeCheckIn
             }
         }
         //GridViewToExcel
-        private void GridView2Excal(DataTable dt)
+        private void GridView2Excel(DataTable dt)
         {
             Response.Clear();
             Response.Buffer = true;
@@ -101,7 +101,7 @@ namespace EmployeeCheckIn
         {
             if (GridView2.Visible == true && Session["GridViewDataSource"] != null)
             {
-                GridView2Excal((DataTable)Session["GridViewDataSource"]);
+                GridView2Excel((DataTable)Session["GridViewDataSource"]);
                 lb_warn.Visible = false;
             }
             else

@@ -377,7 +377,7 @@ namespace EmployeeCheckIn
             return;
         }
 
-        private void GridView1Excal(DataTable dt)
+        private void GridView1Excel(DataTable dt)
         {
             Response.Clear();
             Response.Buffer = true;
@@ -448,8 +448,8 @@ namespace EmployeeCheckIn
         {
             if (e.CommandName == "cmdEdit")
             {
-                string sert1 = e.CommandArgument.ToString();
-                Session["EditTime"] = sert1;
+                string editRow = e.CommandArgument.ToString();
+                Session["EditTime"] = editRow;
                 ClientScript.RegisterStartupScript(this.GetType(), "newWindow", "<script>window.open('EditTime.aspx','popup','width=800,height=80');</script>");
             }
             if (e.CommandName == "cmdDel")
@@ -459,17 +459,17 @@ namespace EmployeeCheckIn
                     Response.Redirect("Default.aspx");
                 }
                 CutString cs = new CutString();
-                int Emp_Code = Convert.ToInt32(cs.cutEMP(e.CommandArgument.ToString()));
+                int empId = Convert.ToInt32(cs.cutEMP(e.CommandArgument.ToString()));
                 DateTime dt = cs.dtm(cs.cutDate(e.CommandArgument.ToString()), cs.cutCheckIn(e.CommandArgument.ToString()));
                 InSertData Ins = new InSertData();
-                Ins.DelCheckIn(Emp_Code,dt);
+                Ins.DelCheckIn(empId,dt);
                 BindGridView();
             }
             if (e.CommandName == "cmdSum")
             {
 
-                string sert2 = e.CommandArgument.ToString();
-                TextBox3.Text = sert2;
+                string empCode = e.CommandArgument.ToString();
+                TextBox3.Text = empCode;
 
                 if (Session["User"] != null && Session["Pass"] != null)
                 {
@@ -509,7 +509,7 @@ namespace EmployeeCheckIn
                     else
                     {
                         SerchDB sdb = new SerchDB();
-                        DataTable dt3 = sdb.GviewSumNotDay(sert2, Convert.ToInt32(HidPenalty.Value), HidLateTime.Value);
+                        DataTable dt3 = sdb.GviewSumNotDay(empCode, Convert.ToInt32(HidPenalty.Value), HidLateTime.Value);
                         if (dt3.Rows.Count == 0)
                         {
                             Warnning();
@@ -562,7 +562,7 @@ namespace EmployeeCheckIn
                     {
                         SerchDB sdb = new SerchDB();
                         DataTable dt3 = sdb.SearchALL();
-                        GridView1Excal(dt3);
+                        GridView1Excel(dt3);
 
                     }
                     else if (TextBox1.Text != "" && TextBox2.Text == "" && TextBox3.Text == "")
@@ -572,7 +572,7 @@ namespace EmployeeCheckIn
 
                         SerchDB sdb = new SerchDB();
                         DataTable dt3 = sdb.DateOnly(dt1, dt2);
-                        GridView1Excal(dt3);
+                        GridView1Excel(dt3);
                         //Check Only Ddata2
                     }
                     else if (TextBox1.Text == "" && TextBox2.Text != "" && TextBox3.Text == "")
@@ -582,7 +582,7 @@ namespace EmployeeCheckIn
 
                         SerchDB sdb = new SerchDB();
                         DataTable dt3 = sdb.DateOnly(dt1, dt2);
-                        GridView1Excal(dt3);
+                        GridView1Excel(dt3);
                     }//Check 2 Ddata
                     else if (TextBox1.Text != "" && TextBox2.Text != "" && TextBox3.Text == "")
                     {
@@ -591,13 +591,13 @@ namespace EmployeeCheckIn
                         string dt2 = cs.dtm(TextBox2.Text, "23:59:59").ToString("yyyy-MM-dd HH:mm", new CultureInfo("en-US"));
                         SerchDB sdb = new SerchDB();
                         DataTable dt3 = sdb.DateOnly(dt1, dt2);
-                        GridView1Excal(dt3);
+                        GridView1Excel(dt3);
                     }
                     else if (TextBox1.Text == "" && TextBox2.Text == "" && TextBox3.Text != "")
                     {
                         SerchDB sdb = new SerchDB();
                         DataTable dt3 = sdb.NotDay(TextBox3.Text);
-                        GridView1Excal(dt3);
+                        GridView1Excel(dt3);
                     }
                     else if (TextBox1.Text != "" && TextBox2.Text != "" && TextBox3.Text != "")
                     {
@@ -606,7 +606,7 @@ namespace EmployeeCheckIn
 
                         SerchDB sdb = new SerchDB();
                         DataTable dt3 = sdb.Gviewdb(dt1, dt2, TextBox3.Text);
-                        GridView1Excal(dt3);
+                        GridView1Excel(dt3);
                     }
                     else
                     {
