@@ -65,7 +65,7 @@ namespace EmployeeCheckIn
             lbPhone.Visible = true;
         }
 
-        public DateTime ConvestToDate(string s) //used
+        public DateTime ConvestToDate(string s)
         {
 
             int day = 1;
