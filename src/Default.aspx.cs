@@ -37,7 +37,7 @@ namespace EmployeeCheckIn
             string card = cs.cutrfid(TextBox1.Text);
             TextBox2.Text = "";
             TextBox3.Text = "";
-            int empId = Convert.ToInt16(cs.cutrfid(TextBox1.Text));
+            int empId = Convert.ToInt16(card);
             
             
             SerchDB sdb =new SerchDB ();
@@ -60,7 +60,7 @@ namespace EmployeeCheckIn
             string card = cs.cutrfid(TextBox4.Text);
             TextBox1.Text = "";
             TextBox2.Text = "";
-            int empId = Convert.ToInt16(cs.cutrfid(TextBox4.Text));
+            int empId = Convert.ToInt16(card);
             
             SerchDB sdb = new SerchDB();
             
